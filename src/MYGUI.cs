@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class MYGUI : MonoBehaviour
+{
+    public GameObject WholePanel;
+
+
+    public void CancelPanel()
+    {
+        WholePanel.gameObject.SetActive(false);
+    }
+}

@@ -1,0 +1,38 @@
+using System.Timers;
+using UnityEngine;
+using UnityEngine.AI;
+
+public class Staff : People
+{
+    public Guest TarGetGuest;
+    public GameInformation.SaleProduct HaveProduct;
+}
+
+public class People : MonoBehaviour
+{
+    protected NavMeshAgent nvAgent;
+    protected Animator Ani;
+
+    protected ComputerManager ComManager;
+    protected LocationGroup Locationgroup;
+    protected WaitingListController WaitingControl;
+
+    protected Opinion opinion;
+    protected AudioController AudioControl;
+
+    protected GameSelectHelper selectHelper;
+
+    protected bool OpTiTemp = true;
+
+    protected void Init()
+    {
+        Ani = GetComponent<Animator>();
+        nvAgent = GetComponent<NavMeshAgent>();
+        opinion = GameObject.FindGameObjectWithTag("_PANELGM").GetComponent<Opinion>();
+        ComManager = GameObject.FindGameObjectWithTag("_GM").GetComponent<ComputerManager>();
+        Locationgroup = GameObject.FindGameObjectWithTag("_GM").GetComponent<LocationGroup>();
+        WaitingControl = GameObject.FindGameObjectWithTag("_GM").GetComponent<WaitingListController>();
+        selectHelper = GameObject.FindGameObjectWithTag("_GM").GetComponent<GameSelectHelper>();
+        AudioControl = GameObject.FindGameObjectWithTag("_AUDIO").GetComponent<AudioController>();
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Product : MonoBehaviour
+{
+    public bool IsUsing;
+
+    protected bool OpTiTemp = true;
+}
