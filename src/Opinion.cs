@@ -8,6 +8,11 @@ public class Opinion : MYGUI
 
     public Image MarkImage;
 
+    public static class OpinionType
+    {
+        public const int HERO = 0;
+    }
+
     public void UnActiveMarkImage()
     {
         MarkImage.gameObject.SetActive(false);
