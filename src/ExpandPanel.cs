@@ -97,6 +97,7 @@ public class ExpandPanel : MYGUI
     {
         if (int.Parse(GameInformation.Money) > 150000 && GameInformation.isMoneyMinus == false) {
             if (GameInformation.isExpandPartJobNum2) {
+                GameInformation.AddOrMinusMoney(-150000);
                 GameInformation.isExpandPartJobNum3 = true;
                 UpdateUi();
             } else {
@@ -113,6 +114,7 @@ public class ExpandPanel : MYGUI
     {
         if (int.Parse(GameInformation.Money) > 150000 && GameInformation.isMoneyMinus == false) {
             if (GameInformation.isExpandPartJobNum3) {
+                GameInformation.AddOrMinusMoney(-150000);
                 GameInformation.isExpandPartJobNum4 = true;
                 UpdateUi();
             } else {

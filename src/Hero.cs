@@ -80,15 +80,15 @@ public class Hero : Staff
 
     public void SetSpeedAccordingMyStep()
     {
-        if (SpeedUpgradeStep == 0)
+        if (SpeedUpgradeStep == 1)
         {
             nvAgent.speed = 4.8f;
         }
-        else if(SpeedUpgradeStep == 1)
+        else if(SpeedUpgradeStep == 2)
         {
             nvAgent.speed = 5.2f;
         }
-        else
+        else if (SpeedUpgradeStep >= 3)
         {
             nvAgent.speed = 5.6f;
         }

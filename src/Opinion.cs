@@ -39,18 +39,18 @@ public class Opinion : MYGUI
     {
         if(_Result_Reputation == 0)
         {
-            return GameInformation.GameTime.back_hour + GameInformation.GameTime.front_hour + " : "
+            return GameInformation.GameTime.back_hour.ToString() + GameInformation.GameTime.front_hour + " : "
                 + GameInformation.GameTime.back_minute + GameInformation.GameTime.front_minute + " - " + _opinion;
         }
         else if (_Result_Reputation > 0)
         {
-            return GameInformation.GameTime.back_hour + GameInformation.GameTime.front_hour + " : "
+            return GameInformation.GameTime.back_hour.ToString() + GameInformation.GameTime.front_hour + " : "
                 + GameInformation.GameTime.back_minute + GameInformation.GameTime.front_minute + " - " + _opinion
                 + "(평판 "+ _Result_Reputation + " 증가)";
         }
         else 
         {
-            return GameInformation.GameTime.back_hour + GameInformation.GameTime.front_hour + " : "
+            return GameInformation.GameTime.back_hour.ToString() + GameInformation.GameTime.front_hour + " : "
                 + GameInformation.GameTime.back_minute + GameInformation.GameTime.front_minute + " - " + _opinion
                 + "(평판 " + _Result_Reputation + " 감소)";
         }

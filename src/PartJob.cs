@@ -471,14 +471,14 @@ public class PartJob : Staff
     
     public void SetPerCostAccordingMyStep()
     {
-        if (PerCostUpgradeStep == 0)
+        if (PerCostUpgradeStep == 1)
         {
             PerCost = 3000;
-        }else if (PerCostUpgradeStep == 1)
+        }else if (PerCostUpgradeStep == 2)
         {
             PerCost = 2500;
         }
-        else
+        else if (PerCostUpgradeStep >= 3)
         {
             PerCost = 2000;
         }
@@ -492,15 +492,15 @@ public class PartJob : Staff
     
     public void SetSpeedAccordingMyStep()
     {
-        if (SpeedUpgradeStep == 0)
+        if (SpeedUpgradeStep == 1)
         {
             nvAgent.speed = 4.8f;
         }
-        else if(SpeedUpgradeStep == 1)
+        else if(SpeedUpgradeStep == 2)
         {
             nvAgent.speed = 5.2f;
         }
-        else
+        else if (SpeedUpgradeStep >= 3)
         {
             nvAgent.speed = 5.6f;
         }
