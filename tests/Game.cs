@@ -51,7 +51,8 @@ public static class Game
     }
 
     /// <summary>
-    /// Plays the lines as a player types them; returns what the start printed.
+    /// Plays the lines as a player types them; returns what the start printed. No script may have
+    /// thrown meanwhile.
     /// </summary>
     public static string Play(params string[] lines)
     {
@@ -67,6 +68,7 @@ public static class Game
         {
             Console.SetOut(console);
         }
+        Assert.Empty(EngineLoop.Errors);
         return output.ToString();
     }
 
