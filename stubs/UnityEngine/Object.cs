@@ -229,7 +229,7 @@ namespace UnityEngine
         public Quaternion rotation { get; set; } = Quaternion.identity;
         public Transform parent { get; private set; }
 
-        public Transform transform
+        public new Transform transform
         {
             get { return this; }
         }
