@@ -142,6 +142,23 @@ public class RuleTests
     }
 
     [Fact]
+    public void GuestsComeOnlyWhileAComputerIsFreeAndOtherwiseLeave()
+    {
+        Game.Start();
+        GameInformation.Reputation = 1000;
+        GuestCreate create = Game.Get<GuestCreate>();
+        Assert.True(create.isCreateGuest());
+        foreach (Computer computer in Game.Get<ComputerManager>().computerGroup)
+            computer.SetUsing();
+        Assert.False(create.isCreateGuest());
+        Game.Play("GuestCreate.CreateGuest", "wait 1");
+        Guest guest = Game.Get<Guest>();
+        Assert.Equal(Guest.GuestState.DELETE, guest.Guest_State);
+        Game.Play("wait 2");
+        Assert.True(guest == null);
+    }
+
+    [Fact]
     public void AGuestWhoComesLateStaysPastMidnight()
     {
         Game.Start();
