@@ -110,6 +110,7 @@ public static class Program
             if (!person.gameObject.activeSelf)
                 continue;
             string state = person is Hero hero ? hero.Hero_State.ToString() : person is PartJob partJob ? partJob.PartJob_State + ", wage " + partJob.PerCost : "";
+            state += ", speed " + person.GetComponent<UnityEngine.AI.NavMeshAgent>().speed;
             if (person is Guest guest)
                 state = guest.GetGuestType() + ", " + guest.Guest_State + (guest.MyComputer == null ? "" : " at computer " + guest.MyComputer.PCNum);
             Console.WriteLine("  " + person.gameObject.name + " " + person.transform.position + ": " + state);
