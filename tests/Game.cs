@@ -72,6 +72,21 @@ public static class Game
         return output.ToString();
     }
 
+    /// <summary>
+    /// Lets game time pass until the condition holds, at most the given seconds.
+    /// </summary>
+    public static bool WaitFor(Func<bool> condition, int seconds)
+    {
+        for (int i = 0; i < seconds && !condition(); i++)
+            Play("wait 1");
+        return condition();
+    }
+
+    public static string Info
+    {
+        get { return Get<InfoMessage>().InfoText.text; }
+    }
+
     public static int Money
     {
         get { return (GameInformation.isMoneyMinus ? -1 : 1) * int.Parse(GameInformation.Money); }

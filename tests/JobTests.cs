@@ -9,21 +9,6 @@ using Xunit;
 /// </summary>
 public class JobTests
 {
-    static string Info
-    {
-        get { return Game.Get<InfoMessage>().InfoText.text; }
-    }
-
-    /// <summary>
-    /// Lets game time pass until the condition holds, at most the given seconds.
-    /// </summary>
-    public static bool WaitFor(System.Func<bool> condition, int seconds)
-    {
-        for (int i = 0; i < seconds && !condition(); i++)
-            Game.Play("wait 1");
-        return condition();
-    }
-
     [Fact]
     public void StartingAGameReadiesTheRoomAndOpensHelpOnDayZero()
     {
@@ -67,7 +52,7 @@ public class JobTests
     {
         Game.Start();
         WaitingListController waiting = Game.Get<WaitingListController>();
-        Assert.True(WaitFor(() => waiting.NoodleWaitingList.Count > 0, 900));
+        Assert.True(Game.WaitFor(() => waiting.NoodleWaitingList.Count > 0, 900));
         int before = Game.Money;
         Game.Play("Hero.Hero_GiveNoodle", "wait 20");
         int served = (Game.Money - before) / GameInformation.Sale_NoodleCost;
@@ -88,7 +73,7 @@ public class JobTests
         PartJob[] partJobs = Game.Get<PartJobController>().partjob;
         Assert.True(partJobs[0].isEmploy && partJobs[0].gameObject.activeSelf);
         Assert.False(partJobs[1].isEmploy);
-        Assert.Equal("아직 알바2명 고용 가능 기능이 확장되지 않았습니다.", Info);
+        Assert.Equal("아직 알바2명 고용 가능 기능이 확장되지 않았습니다.", Game.Info);
         Game.Play("PartJobPanel.MoveLeftPanel", "PartJobPanel.UpgradePerCost", "PartJobPanel.UpgradeSpeed");
         Assert.Equal(3000, Game.Get<PartJobController>().GetPerCost());
         Assert.Equal(4.8f, partJobs[0].GetComponent<UnityEngine.AI.NavMeshAgent>().speed);
@@ -108,7 +93,7 @@ public class JobTests
         GameInformation.Money = "001000000";
         Game.Play("MainPanel.OpenPurchasePanel", "PurchasePanel.Buy1ColaProduct", "PurchasePanel.Buy1fantaProduct", "PurchasePanel.Buy1SidaProduct", "PurchasePanel.Buy10NoodleProduct");
         Assert.Equal(new[] { 11, 11, 11, 10 }, new[] { GameInformation.AmountOfCola, GameInformation.AmountOfFanta, GameInformation.AmountOfSida, GameInformation.AmountOfNoodle });
-        Assert.Equal("아직 기능이 확장 되지 않았습니다.", Info);
+        Assert.Equal("아직 기능이 확장 되지 않았습니다.", Game.Info);
         Game.Play("ExpandPanel.ExpandBuyManyProduct", "PurchasePanel.Buy10NoodleProduct", "PurchasePanel.OpenBuyComputerPanel", "PurchasePanel.BuyComputer6", "PurchasePanel.OpenBuyGamePanel", "PurchasePanel.BuyLolGame");
         PurchasePanel purchase = Game.Get<PurchasePanel>();
         Assert.Equal("20", purchase.NoodleProductQuantity_Text.text);
@@ -125,7 +110,7 @@ public class JobTests
         Game.Start();
         GameInformation.Money = "001000000";
         Game.Play("MainPanel.OpenManagementPanel", "ManagementPanel.OpenComUpgradePanel");
-        Assert.Equal("아직 컴퓨터 부품 업그레이드 기능이 확장되지 않았습니다.", Info);
+        Assert.Equal("아직 컴퓨터 부품 업그레이드 기능이 확장되지 않았습니다.", Game.Info);
         Game.Play("ManagementPanel.Promotion_Internet", "ManagementPanel.Promoion_Coupon", "ManagementPanel.OpenInterierPanel", "ManagementPanel.BuyPlant1");
         Assert.Equal(50 + 70 + 30 + 10, GameInformation.Reputation);
         Assert.True(Game.Get<InterierController>().Plant1.activeSelf);
@@ -157,12 +142,12 @@ public class JobTests
         Game.Start();
         GameInformation.Money = "001000000";
         Game.Play("MainPanel.OpenHeroUpgradePanel");
-        Assert.Equal("아직 기능이 확장 되지 않았습니다.", Info);
+        Assert.Equal("아직 기능이 확장 되지 않았습니다.", Game.Info);
         GameInformation.isExpandUpgradeCEO = true;
         Game.Play("MainPanel.OpenHeroUpgradePanel", "HeroUpgradePanel.UpgradeCEO", "HeroUpgradePanel.UpgradeCEO", "HeroUpgradePanel.UpgradeCEO", "HeroUpgradePanel.UpgradeCEO");
         Assert.Equal("속도 레벨 : 3", Game.Get<HeroUpgradePanel>().CeoState_Text.text);
         Assert.Equal(5.6f, Game.Get<Hero>().GetComponent<UnityEngine.AI.NavMeshAgent>().speed);
-        Assert.Equal("최대 업그레이드 입니다.", Info);
+        Assert.Equal("최대 업그레이드 입니다.", Game.Info);
         Assert.Equal(910000, Game.Money);
     }
 
@@ -249,7 +234,7 @@ public class JobTests
     {
         Game.Start();
         Game.Play("CameraMove.CamearMove");
-        Assert.Equal("아직 카메라 기능이 확장 되지 않았습니다.", Info);
+        Assert.Equal("아직 카메라 기능이 확장 되지 않았습니다.", Game.Info);
         GameInformation.TempIndex = 487559;
         Transform camera = Game.Get<CameraMove>().MainCamera.transform;
         Vector3[] views = new Vector3[5];
@@ -284,7 +269,7 @@ public class JobTests
         Assert.True(UnityEngine.Advertisements.Advertisement.Banner.isShowing);
         Game.Play("UnityAd.ShowRewardedVideo", "UnityAd.ShowRewardedVideo");
         Assert.Equal(190000, Game.Money);
-        Assert.Equal("하루가 지나야 합니다.!", Info);
+        Assert.Equal("하루가 지나야 합니다.!", Game.Info);
         Game.Play("UnityAd.ShowAd", "UnityAd.HideAd");
         Assert.False(UnityEngine.Advertisements.Advertisement.Banner.isShowing);
         Assert.Equal(190000, Game.Money);

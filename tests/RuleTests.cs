@@ -7,11 +7,6 @@ using Xunit;
 /// </summary>
 public class RuleTests
 {
-    static string Info
-    {
-        get { return Game.Get<InfoMessage>().InfoText.text; }
-    }
-
     static void SetClock(int hour, int minute)
     {
         GameInformation.GameTime.back_hour = hour / 10;
@@ -50,7 +45,7 @@ public class RuleTests
         GameInformation.Money = "000000500";
         Game.Play("PurchasePanel.Buy1ColaProduct");
         Assert.Equal(10, GameInformation.AmountOfCola);
-        Assert.Equal("돈이 부족합니다.", Info);
+        Assert.Equal("돈이 부족합니다.", Game.Info);
         GameInformation.Money = "000150000";
         Game.Play("ExpandPanel.ExpandBuyManyProduct", "ExpandPanel.ExpandPartJobNum2");
         Assert.False(GameInformation.isExpandBuyManyProduct);
@@ -68,9 +63,9 @@ public class RuleTests
         Game.Start();
         GameInformation.Money = "001000000";
         Game.Play("ExpandPanel.ExpandPartJobNum2");
-        Assert.Equal("알바 1명 고용 가능이 먼저 확장되어야 합니다.", Info);
+        Assert.Equal("알바 1명 고용 가능이 먼저 확장되어야 합니다.", Game.Info);
         Game.Play("ExpandPanel.ExpandPartJobNum4");
-        Assert.Equal("알바 3명 고용 가능이 먼저 확장되어야 합니다.", Info);
+        Assert.Equal("알바 3명 고용 가능이 먼저 확장되어야 합니다.", Game.Info);
         Assert.Equal(1000000, Game.Money);
         Game.Play("ExpandPanel.ExpandPartJobNum1", "ExpandPanel.ExpandPartJobNum2");
         Assert.Equal(750000, Game.Money);
@@ -92,7 +87,7 @@ public class RuleTests
         Assert.Equal("알바생 - 3", Game.Get<PartJobPanel>().AlbaName_Text.text);
         Assert.True(partJobs[0].isEmploy && partJobs[3].isEmploy);
         Assert.False(partJobs[2].isEmploy);
-        Assert.Equal("아직 알바3명 고용 가능 기능이 확장되지 않았습니다.", Info);
+        Assert.Equal("아직 알바3명 고용 가능 기능이 확장되지 않았습니다.", Game.Info);
         Assert.Equal(8000, Game.Get<PartJobController>().GetPerCost());
         Game.Play("PartJobPanel.MoveRightPanel", "PartJobPanel.FireFunction", "PartJobPanel.MoveLeftPanel", "PartJobPanel.EmployFunction", "wait 1");
         Assert.True(partJobs[2].isEmploy && partJobs[2].gameObject.activeSelf);
@@ -113,7 +108,7 @@ public class RuleTests
         int before = Game.Money;
         Game.Play("ManagementPanel.OpenCom20UpgradePanel", "ManagementPanel.UpgradeRAM", "ManagementPanel.UpgradeRAM", "ManagementPanel.UpgradeRAM");
         Assert.Equal(GameInformation.RAM.MB4096, Game.Get<ComputerManager>().computerGroup[20].com_RAM);
-        Assert.Equal("RAM이 최고 사양 입니다.", Info);
+        Assert.Equal("RAM이 최고 사양 입니다.", Game.Info);
         Assert.Equal(before - 100000, Game.Money);
     }
 
@@ -169,7 +164,7 @@ public class RuleTests
         Assert.StartsWith("0", guest.GetEndTime());
         Game.Play("wait 29");
         Assert.Equal(Guest.GuestState.GAME, guest.Guest_State);
-        Assert.True(JobTests.WaitFor(() => guest.Guest_State != Guest.GuestState.GAME, 200));
+        Assert.True(Game.WaitFor(() => guest.Guest_State != Guest.GuestState.GAME, 200));
         Assert.Equal(1, GameInformation.Day);
     }
 
@@ -235,7 +230,7 @@ public class RuleTests
     {
         Game.Start();
         WaitingListController waiting = Game.Get<WaitingListController>();
-        Assert.True(JobTests.WaitFor(() => waiting.NoodleWaitingList.Count > 0, 900));
+        Assert.True(Game.WaitFor(() => waiting.NoodleWaitingList.Count > 0, 900));
         Computer computer = waiting.NoodleWaitingList[0].MyComputer;
         GameInformation.AmountOfNoodle = 0;
         Game.Play("Hero.Hero_GiveNoodle", "wait 5");
