@@ -67,11 +67,6 @@ namespace UnityEngine
             parameters[name] = value;
         }
 
-        public bool GetBool(string name)
-        {
-            return parameters.TryGetValue(name, out object value) && (bool)value;
-        }
-
         internal override Component CopyFor(GameObject owner)
         {
             Animator copy = (Animator)base.CopyFor(owner);
@@ -96,11 +91,6 @@ namespace UnityEngine.AI
         public Vector3 destination
         {
             get { return hasPath ? target : transform.position; }
-        }
-
-        public bool isStopped
-        {
-            get { return stopped; }
         }
 
         public bool SetDestination(Vector3 target)
