@@ -38,6 +38,11 @@ public class Hero : Staff
         isCommandBeverage = false;
         isCommandNoodle = false;
         
+        // 계산 중이었다면 계산대를 비워줌
+        if (Hero_State == HeroState.CALCULATING)
+        {
+            GameInformation.isUsingCalculateMachine = false;
+        }
         Hero_State = HeroState.IDLE;
 
         // 원래 위치인 대기위치로 이동

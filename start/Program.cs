@@ -47,8 +47,10 @@ public static class Program
     }
 
     /// <summary>
-    /// A button: the public method of the scene's component of that type. Of several panels, the
-    /// one that is open.
+    /// A button: the public method of the scene's component of that type, of several panels the
+    /// open one on top (the last made). It is pressed only while it is on the screen: a button of
+    /// the start's table while it and what holds it are shown, a panel's method while the panel is
+    /// open, and the main screen's buttons always.
     /// </summary>
     static void Press(string typeName, string methodName)
     {
@@ -60,7 +62,15 @@ public static class Program
             Console.WriteLine("? no button " + typeName + "." + methodName);
             return;
         }
-        Component target = found.Find(c => c is MYGUI gui && gui.WholePanel.activeSelf) ?? found[0];
+        Component target = found.FindLast(c => c is MYGUI gui && gui.WholePanel.activeInHierarchy) ?? found[0];
+        GameObject button;
+        bool shown = SceneBuilder.Buttons.TryGetValue(typeName + "." + methodName, out button) ? button.activeInHierarchy
+            : target is MYGUI panel ? panel.WholePanel.activeInHierarchy : target is MainPanel || target is CameraMove || target is UnityAd;
+        if (!shown)
+        {
+            Console.WriteLine("? " + typeName + "." + methodName + " is not on the screen");
+            return;
+        }
         try
         {
             method.Invoke(target, null);
@@ -83,12 +93,32 @@ public static class Program
         Console.WriteLine("time " + gui.Time_Text.text + " | " + gui.Day_Text.text + " | reputation " + gui.Reputation_Text.text);
         Console.WriteLine("money " + money + (gui.NumImageGroup[0].color.Equals(Color.red) ? " (red)" : " (green)"));
         List<string> open = new List<string>();
+        List<GameObject> screens = new List<GameObject>();
         foreach (Component panel in EngineLoop.FindAll(typeof(MYGUI)))
         {
             if (((MYGUI)panel).WholePanel.activeInHierarchy)
+            {
                 open.Add(panel.GetType().Name);
+                screens.Add(((MYGUI)panel).WholePanel);
+            }
+        }
+        MainPanel mainPanel = (MainPanel)EngineLoop.FindAll(typeof(MainPanel))[0];
+        if (mainPanel.CeoActionGroup.activeInHierarchy)
+        {
+            open.Add(mainPanel.CeoActionGroup.name);
+            screens.Add(mainPanel.CeoActionGroup);
         }
         Console.WriteLine("open: " + (open.Count == 0 ? "-" : string.Join(", ", open)));
+        for (int i = 0; i < screens.Count; i++)
+        {
+            List<string> shown = new List<string>();
+            Shown(screens[i].transform, shown);
+            if (shown.Count > 0)
+                Console.WriteLine("  " + open[i] + " shows " + string.Join(", ", shown));
+        }
+        Opinion opinion = (Opinion)EngineLoop.FindAll(typeof(Opinion))[0];
+        if (opinion.MarkImage.gameObject.activeInHierarchy)
+            Console.WriteLine("  " + opinion.MarkImage.gameObject.name + " (unread opinions)");
         foreach (Component text in EngineLoop.FindAll(typeof(Text)))
         {
             if (text.gameObject.activeInHierarchy && ((Text)text).text != "" && text.gameObject != gui.Time_Text.gameObject && text.gameObject != gui.Day_Text.gameObject && text.gameObject != gui.Reputation_Text.gameObject)
@@ -98,8 +128,13 @@ public static class Program
         foreach (Component pc in EngineLoop.FindAll(typeof(Computer)))
         {
             Computer computer = (Computer)pc;
-            if (computer.gameObject.activeSelf)
-                room += " " + computer.PCNum + (computer.IsUsing ? "*" : "") + (computer.WantProduct == GameInformation.SaleProduct.NONE ? "" : "(" + computer.WantProduct + ")");
+            if (!computer.gameObject.activeSelf)
+                continue;
+            room += " " + computer.PCNum + (computer.IsUsing ? "*" : "");
+            if (computer.ComputerScreen.gameObject.activeSelf)
+                room += "[" + (computer.ComputerScreen.sprite == null ? "" : computer.ComputerScreen.sprite.name) + "]";
+            foreach (GameObject mark in new[] { computer.Noodle_Mark, computer.Cola_Mark, computer.Fanta_Mark, computer.Sida_Mark })
+                room += mark.activeSelf ? "(" + mark.name + ")" : "";
         }
         InterierController interier = (InterierController)EngineLoop.FindAll(typeof(InterierController))[0];
         foreach (GameObject bought in new[] { interier.ControlMachine, interier.Plant1, interier.Plant2, interier.Plant3 })
@@ -114,6 +149,24 @@ public static class Program
             if (person is Guest guest)
                 state = guest.GetGuestType() + ", " + guest.Guest_State + (guest.MyComputer == null ? "" : " at computer " + guest.MyComputer.PCNum);
             Console.WriteLine("  " + person.gameObject.name + " " + person.transform.position + ": " + state);
+        }
+    }
+
+    /// <summary>
+    /// The shown objects under a panel that hold no text of their own: sub-views, pages, buttons,
+    /// labels and messages.
+    /// </summary>
+    static void Shown(Transform parent, List<string> names)
+    {
+        for (int i = 0; i < parent.childCount; i++)
+        {
+            GameObject child = parent.GetChild(i).gameObject;
+            if (!child.activeSelf)
+                continue;
+            Text text = child.GetComponent<Text>();
+            if (text == null || text.text == "")
+                names.Add(child.name);
+            Shown(child.transform, names);
         }
     }
 }

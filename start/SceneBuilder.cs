@@ -12,6 +12,62 @@ public static class SceneBuilder
 {
     static readonly Font TextFont = new Font { name = "1" };
 
+    /// <summary>
+    /// What the scripts open and close around their texts and buttons: "Component.Holder: fields
+    /// made inside it".
+    /// </summary>
+    static readonly string[] Holders =
+    {
+        "ComputerInfo.InfoPanel: StartTime_Text EndTime_Text Type_Text EatQuantity_Text Title_Text",
+        "PurchasePanel.BuyProductPanel: NoodleProductQuantity_Text ColaProductQuantity_Text FantaProductQuantity_Text SidaProductQuantity_Text",
+        "PurchasePanel.BuyComputerPanel: BuyCompuerPanels Btns Texts",
+        "PurchasePanel.BuyGamePanel: BuyGamePanels GameBtns GameTexts",
+        "ManagementPanel.ComputerUpgradePanel: ComUpgradePanels UpgradePanel",
+        "ManagementPanel.UpgradePanel: ComName_Text CPU_Text RAM_Text GRAPHIC_Text",
+        "ManagementPanel.PromotionPanel: PromotionPanles",
+        "ManagementPanel.InterierPanel: InterierPanles ControlMahcine_Btn Plant1_Btn Plant2_Btn Plant3_Btn ControlMahcine_Text Plant1_Text Plant2_Text Plant3_Text",
+        "PartJobPanel.UpgradePanel: UpgradePartJobName_Text UpgradeState_Speed_Text UpgradeState_PerCost_Text MaxUpgrade_Speed_Text MaxUpgrade_PerCost_Text PerCostUpgrade_Btn SpeedUpgrade_Btn",
+    };
+
+    /// <summary>
+    /// The buttons that are not always on the screen: "Component.Field: the methods they call". A
+    /// Button field calls the method, the i-th of a Button array the i-th method, and inside a
+    /// GameObject a button is made for each method. A method of another component names it. Each
+    /// button is named after its method.
+    /// </summary>
+    static readonly string[] ButtonTable =
+    {
+        "MainPanel.CeoActionGroup: Hero.Hero_Calculate Hero.Hero_GiveNoodle Hero.Hero_GiveBeverage Hero.Hero_IDlE CancelCeoActionGroup",
+        "ComputerInfo.WholePanel:" + Numbered("OpenComNum{0}", 0, 20),
+        "ComputerInfo.InfoPanel: CloseInfoPanel",
+        "PurchasePanel.BuyProductPanel: Buy1NoodleProduct Buy10NoodleProduct Buy1ColaProduct Buy10ColaProduct Buy1fantaProduct Buy10fantaProduct Buy1SidaProduct Buy10SidaProduct",
+        "PurchasePanel.Btns:" + Numbered("BuyComputer{0}", 6, 20),
+        "PurchasePanel.BuyComputerPanel: MoveRightComputerPanel MoveLeftComputerPanel",
+        "PurchasePanel.GameBtns: BuyLolGame BuyFIFAGame BuyOverWatchGame BuyUniversalGame",
+        "PurchasePanel.BuyGamePanel: MoveRightGamePanel MoveLeftGamePanel",
+        "ManagementPanel.ComputerUpgradePanel:" + Numbered("OpenCom{0}UpgradePanel", 0, 20) + " MoveRightComUpgradePanel MoveLeftComUpgradePanel",
+        "ManagementPanel.UpgradePanel: UpgradeCPU UpgradeGRAPHIC UpgradeRAM CloseUpgradePanel",
+        "ManagementPanel.PromotionPanel: Promotion_Internet Promoion_Coupon MoveRightPromotionPanel MoveLeftPromotionPanel",
+        "ManagementPanel.ControlMahcine_Btn: BuyControlMachine",
+        "ManagementPanel.Plant1_Btn: BuyPlant1",
+        "ManagementPanel.Plant2_Btn: BuyPlant2",
+        "ManagementPanel.Plant3_Btn: BuyPlant3",
+        "ManagementPanel.InterierPanel: MoveRightInterierPanel MoveLeftInterierPanel",
+        "ExpandPanel.Btns: ExpandCamera ExpandBuyManyProduct ExpandUpgradeCEO ExpandPartJobNum1 ExpandPartJobNum2 ExpandPartJobNum3 ExpandComputerPart ExpandPartJobNum4",
+        "ExpandPanel.HelpWindow: CloseHelpWindow",
+        "PartJobPanel.PerCostUpgrade_Btn: UpgradePerCost",
+        "PartJobPanel.SpeedUpgrade_Btn: UpgradeSpeed",
+        "PartJobPanel.UpgradePanel: CloseUpgradePanel",
+        "PartJobPanel.Employ_Btn: EmployFunction",
+        "PartJobPanel.Fire_Btn: FireFunction",
+        "MainMenu.ReStartMessage: OKReStart CloseReStart",
+    };
+
+    /// <summary>
+    /// The scene's button for each "Component.Method" of the table.
+    /// </summary>
+    public static readonly Dictionary<string, GameObject> Buttons = new Dictionary<string, GameObject>();
+
     public static void Build(string dataPath)
     {
         EngineLoop.Reset();
@@ -133,8 +189,32 @@ public static class SceneBuilder
             label.gameObject.SetActive(false);
         purchase.BuyProductPanel.SetActive(true);
         management.PromotionPanel.SetActive(true);
+        Buttons.Clear();
+        foreach (string row in ButtonTable)
+        {
+            string[] holder = row.Split(':')[0].Split('.');
+            string[] methods = row.Split(':')[1].Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            Component script = EngineLoop.FindAll(typeof(MyGameManager).Assembly.GetType(holder[0]))[0];
+            object field = script.GetType().GetField(holder[1]).GetValue(script);
+            for (int i = 0; i < methods.Length; i++)
+            {
+                string method = methods[i].Contains('.') ? methods[i] : holder[0] + "." + methods[i];
+                GameObject button = field is GameObject inside ? Child(inside, "", true).AddComponent<Button>().gameObject
+                    : field is Button[] array ? array[i].gameObject : ((Button)field).gameObject;
+                button.name = method.Split('.')[1];
+                Buttons[method] = button;
+            }
+        }
 
         EngineLoop.AwakeAll();
+    }
+
+    static string Numbered(string format, int first, int last)
+    {
+        string names = "";
+        for (int i = first; i <= last; i++)
+            names += " " + string.Format(format, i);
+        return names;
     }
 
     static GameObject Place(string name, float x, float z)
@@ -186,9 +266,24 @@ public static class SceneBuilder
     }
 
     /// <summary>
+    /// Where a field's object is made: in its holder from the table, made first if need be, else
+    /// in the panel.
+    /// </summary>
+    static GameObject Inside(MonoBehaviour script, string fieldName, GameObject panel)
+    {
+        string row = Array.Find(Holders, r => r.StartsWith(script.GetType().Name + ".") && (r + " ").Contains(" " + fieldName + " "));
+        if (row == null)
+            return panel;
+        FieldInfo holder = script.GetType().GetField(row.Split(':')[0].Split('.')[1]);
+        if (holder.GetValue(script) == null)
+            holder.SetValue(script, Child(Inside(script, holder.Name, panel), holder.Name, false));
+        return (GameObject)holder.GetValue(script);
+    }
+
+    /// <summary>
     /// Fills what the inspector would: every empty public field gets the scene's component of its
-    /// type, a blank asset, or a child of the panel made for it. A made panel object is closed,
-    /// but for the first page of a set; texts, buttons and images are shown.
+    /// type, a blank asset, or a child of the panel (or of its holder) made for it. A made panel
+    /// object is closed, but for the first page of a set; texts, buttons and images are shown.
     /// </summary>
     static void Wire(MonoBehaviour script)
     {
@@ -207,7 +302,7 @@ public static class SceneBuilder
             if (!field.FieldType.IsArray)
             {
                 if (field.GetValue(script) == null)
-                    field.SetValue(script, Make(type, field.Name, under, false, 0));
+                    field.SetValue(script, Make(type, field.Name, Inside(script, field.Name, under), false, 0));
                 continue;
             }
             Array array = (Array)field.GetValue(script);
@@ -219,7 +314,7 @@ public static class SceneBuilder
             for (int i = 0; i < array.Length; i++)
             {
                 if (array.GetValue(i) == null)
-                    array.SetValue(Make(type, field.Name + i, under, i == 0, i), i);
+                    array.SetValue(Make(type, field.Name + i, Inside(script, field.Name, under), i == 0, i), i);
             }
         }
     }

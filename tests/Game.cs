@@ -51,10 +51,21 @@ public static class Game
     }
 
     /// <summary>
+    /// Plays the lines as a player who presses only what the screen shows; returns what the start
+    /// printed.
+    /// </summary>
+    public static string Play(params string[] lines)
+    {
+        string output = Try(lines);
+        Assert.DoesNotContain("\n? ", "\n" + output);
+        return output;
+    }
+
+    /// <summary>
     /// Plays the lines as a player types them; returns what the start printed. No script may have
     /// thrown meanwhile.
     /// </summary>
-    public static string Play(params string[] lines)
+    public static string Try(params string[] lines)
     {
         TextWriter console = Console.Out;
         StringWriter output = new StringWriter();

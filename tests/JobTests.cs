@@ -40,8 +40,9 @@ public class JobTests
         Assert.True(guest.MyComputer.IsUsing);
         Assert.True(guest.MyComputer.ComputerScreen.gameObject.activeSelf);
         Assert.Equal(GameInformation.GameType.STAR, guest.MyComputer.MyGame);
+        Assert.Contains(" " + guest.MyComputer.PCNum + "*[GAME_STAR_SPRITE", Game.Play("look"));
         int before = Game.Money;
-        Game.Play("Hero.Hero_Calculate", "wait 600");
+        Game.Play("MainPanel.OpenCeoActionGroup", "Hero.Hero_Calculate", "wait 600");
         Assert.True(guest == null);
         Assert.True(Game.Money > before);
         Assert.Equal(0, (Game.Money - before) % GameInformation.PerHour_GameCost);
@@ -54,7 +55,7 @@ public class JobTests
         WaitingListController waiting = Game.Get<WaitingListController>();
         Assert.True(Game.WaitFor(() => waiting.NoodleWaitingList.Count > 0, 900));
         int before = Game.Money;
-        Game.Play("Hero.Hero_GiveNoodle", "wait 20");
+        Game.Play("MainPanel.OpenCeoActionGroup", "Hero.Hero_GiveNoodle", "wait 20");
         int served = (Game.Money - before) / GameInformation.Sale_NoodleCost;
         Assert.True(served > 0);
         Assert.Equal(before + served * 3500, Game.Money);
@@ -74,7 +75,7 @@ public class JobTests
         Assert.True(partJobs[0].isEmploy && partJobs[0].gameObject.activeSelf);
         Assert.False(partJobs[1].isEmploy);
         Assert.Equal("아직 알바2명 고용 가능 기능이 확장되지 않았습니다.", Game.Info);
-        Game.Play("PartJobPanel.MoveLeftPanel", "PartJobPanel.UpgradePerCost", "PartJobPanel.UpgradeSpeed");
+        Game.Play("PartJobPanel.MoveLeftPanel", "PartJobPanel.OpenUpgradePanel", "PartJobPanel.UpgradePerCost", "PartJobPanel.UpgradeSpeed");
         Assert.Equal(3000, Game.Get<PartJobController>().GetPerCost());
         Assert.Equal(4.8f, partJobs[0].GetComponent<UnityEngine.AI.NavMeshAgent>().speed);
         Assert.Equal("3시간 당 : 3000원", Game.Get<PartJobPanel>().UpgradeState_PerCost_Text.text);
@@ -94,7 +95,7 @@ public class JobTests
         Game.Play("MainPanel.OpenPurchasePanel", "PurchasePanel.Buy1ColaProduct", "PurchasePanel.Buy1fantaProduct", "PurchasePanel.Buy1SidaProduct", "PurchasePanel.Buy10NoodleProduct");
         Assert.Equal(new[] { 11, 11, 11, 10 }, new[] { GameInformation.AmountOfCola, GameInformation.AmountOfFanta, GameInformation.AmountOfSida, GameInformation.AmountOfNoodle });
         Assert.Equal("아직 기능이 확장 되지 않았습니다.", Game.Info);
-        Game.Play("ExpandPanel.ExpandBuyManyProduct", "PurchasePanel.Buy10NoodleProduct", "PurchasePanel.OpenBuyComputerPanel", "PurchasePanel.BuyComputer6", "PurchasePanel.OpenBuyGamePanel", "PurchasePanel.BuyLolGame");
+        Game.Play("MainPanel.OpenExpandPanel", "ExpandPanel.ExpandBuyManyProduct", "PurchasePanel.Buy10NoodleProduct", "PurchasePanel.OpenBuyComputerPanel", "PurchasePanel.BuyComputer6", "PurchasePanel.OpenBuyGamePanel", "PurchasePanel.BuyLolGame");
         PurchasePanel purchase = Game.Get<PurchasePanel>();
         Assert.Equal("20", purchase.NoodleProductQuantity_Text.text);
         Assert.True(Game.Get<ComputerManager>().computerGroup[6].gameObject.activeSelf);
@@ -115,7 +116,7 @@ public class JobTests
         Assert.Equal(50 + 70 + 30 + 10, GameInformation.Reputation);
         Assert.True(Game.Get<InterierController>().Plant1.activeSelf);
         Assert.True(Game.Get<ManagementPanel>().Plant1_Text.gameObject.activeSelf);
-        Game.Play("ExpandPanel.ExpandComputerPart", "ManagementPanel.OpenComUpgradePanel", "ManagementPanel.OpenCom3UpgradePanel", "ManagementPanel.UpgradeCPU");
+        Game.Play("MainPanel.OpenExpandPanel", "ExpandPanel.ExpandComputerPart", "ManagementPanel.OpenComUpgradePanel", "ManagementPanel.OpenCom3UpgradePanel", "ManagementPanel.UpgradeCPU");
         Assert.Equal(GameInformation.CPU.I5_3000, Game.Get<ComputerManager>().computerGroup[3].com_CPU);
         Assert.Equal("CPU : I5-3000", Game.Get<ManagementPanel>().CPU_Text.text);
         Assert.Equal(1000000 - 200000 - 100000 - 100000 - 150000 - 50000, Game.Money);
@@ -167,6 +168,7 @@ public class JobTests
         Assert.Equal("사용중 아님", info.StartTime_Text.text);
         Game.Play("ComputerInfo.CloseInfoPanel");
         Assert.False(info.InfoPanel.activeSelf);
+        Assert.DoesNotContain("Title_Text", Game.Play("look"));
     }
 
     [Fact]
@@ -179,7 +181,7 @@ public class JobTests
         for (int i = 0; i < 6; i++)
             opinion.AddGuestOpinion("remark " + i, i % 2 == 0 ? 2 : -1);
         Assert.Equal(reputation + 3, GameInformation.Reputation);
-        Assert.True(opinion.MarkImage.gameObject.activeSelf);
+        Assert.Contains("MarkImage (unread opinions)", Game.Play("look"));
         string[] shown = System.Array.ConvertAll(opinion.Opinion_Text, t => t.text);
         Assert.Contains("10 : 00 - remark 5(평판 -1 감소)", shown);
         Assert.Contains("10 : 00 - remark 4(평판 2 증가)", shown);
@@ -193,15 +195,19 @@ public class JobTests
     public void TheMainMenuOpensOptionsHelpRestartAndQuit()
     {
         Game.Start();
-        Game.Play("MainPanel.OpenMainMenu", "MainMenu.OpenOptionPanle", "OptionPanel.increaseCameraDistance", "OptionPanel.OnClickSoundBtn");
+        // The help window of day 0 closes first; then the menu's message lies on top of the menu.
+        Game.Play("MYGUI.CancelPanel", "MainPanel.OpenMainMenu", "MYGUI.CancelPanel");
+        Assert.True(Game.Get<MainMenu>().WholePanel.activeSelf);
+        Game.Play("MainMenu.OpenOptionPanle", "OptionPanel.increaseCameraDistance", "OptionPanel.OnClickSoundBtn");
         OptionPanel option = Game.Get<OptionPanel>();
         Assert.Equal("1", option.Camera_Distance_Text.text);
         Assert.Equal(40, Game.Get<CameraMove>().MainCamera.orthographicSize);
         Assert.Same(option.SoundOFFSprite, option.SoundImage.sprite);
-        Game.Play("MYGUI.CancelPanel", "MainPanel.OpenMainMenu", "MainMenu.OpenHelpPanel", "HelperWindow.MoveLeftHelpPanel");
+        Game.Play("MYGUI.CancelPanel", "MainPanel.OpenMainMenu", "MYGUI.CancelPanel", "MainMenu.OpenHelpPanel", "HelperWindow.MoveLeftHelpPanel");
         Assert.False(option.WholePanel.activeSelf);
         Assert.True(Game.Get<HelperWindow>().HelpPanles[2].activeSelf);
         Game.Play("MYGUI.CancelPanel", "MainPanel.OpenMainMenu", "MainMenu.OpenReStart");
+        Assert.Contains("MainMenu shows ReStartMessage, OKReStart, CloseReStart", Game.Play("look"));
         Assert.True(Game.Get<MainMenu>().ReStartMessage.activeSelf);
         Game.Play("MainMenu.QuitGame");
         Assert.True(EngineLoop.QuitRequested);
@@ -214,11 +220,12 @@ public class JobTests
         Game.Start();
         GameInformation.Money = "001000000";
         GameInformation.isExpandPartJobNum1 = true;
-        Game.Play("PurchasePanel.BuyComputer7", "PurchasePanel.BuyFIFAGame", "ManagementPanel.BuyControlMachine", "MainPanel.OpenPartJobPanel", "PartJobPanel.EmployFunction", "wait 40");
+        Game.Play("MainPanel.OpenPurchasePanel", "PurchasePanel.OpenBuyComputerPanel", "PurchasePanel.BuyComputer7", "PurchasePanel.OpenBuyGamePanel", "PurchasePanel.BuyFIFAGame");
+        Game.Play("MainPanel.OpenManagementPanel", "ManagementPanel.OpenInterierPanel", "ManagementPanel.BuyControlMachine", "MainPanel.OpenPartJobPanel", "PartJobPanel.EmployFunction", "wait 40");
         string money = GameInformation.Money;
         TimeManager.Time time = GameInformation.GameTime;
         int reputation = GameInformation.Reputation;
-        Game.Play("MainMenu.QuitGame");
+        Game.Play("MainPanel.OpenMainMenu", "MainMenu.QuitGame");
         Game.Start(goOn: true);
         Assert.Equal(money, GameInformation.Money);
         Assert.Equal(time, GameInformation.GameTime);
@@ -252,7 +259,7 @@ public class JobTests
     public void TheStoreAnswersUnpaidAndOnlyAPaidPurchaseUnlocksTheCamera()
     {
         Game.Start();
-        Game.Play("ExpandPanel.ExpandCamera");
+        Game.Play("MainPanel.OpenExpandPanel", "ExpandPanel.ExpandCamera");
         Assert.Equal(0, GameInformation.TempIndex);
         Assert.Equal(150000, Game.Money);
         // A paid purchase, made here by test code alone.
@@ -281,7 +288,7 @@ public class JobTests
         Game.Start();
         Assert.Contains("♪ BtnClip", Game.Play("MainPanel.OpenExpandPanel"));
         Assert.Contains("♪ infoMessageClip", Game.Play("MainPanel.OpenOpinion"));
-        Game.Play("OptionPanel.OnClickSoundBtn");
+        Game.Play("MainPanel.OpenMainMenu", "MainMenu.OpenOptionPanle", "OptionPanel.OnClickSoundBtn");
         Assert.DoesNotContain("♪", Game.Play("MainPanel.OpenExpandPanel", "MainPanel.OpenOpinion", "wait 300"));
     }
 }

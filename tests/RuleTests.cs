@@ -43,15 +43,15 @@ public class RuleTests
 
         Game.Start();
         GameInformation.Money = "000000500";
-        Game.Play("PurchasePanel.Buy1ColaProduct");
+        Game.Play("MainPanel.OpenPurchasePanel", "PurchasePanel.Buy1ColaProduct");
         Assert.Equal(10, GameInformation.AmountOfCola);
         Assert.Equal("돈이 부족합니다.", Game.Info);
         GameInformation.Money = "000150000";
-        Game.Play("ExpandPanel.ExpandBuyManyProduct", "ExpandPanel.ExpandPartJobNum2");
+        Game.Play("MainPanel.OpenExpandPanel", "ExpandPanel.ExpandBuyManyProduct", "ExpandPanel.ExpandPartJobNum2");
         Assert.False(GameInformation.isExpandBuyManyProduct);
         GameInformation.Money = "000900000";
         GameInformation.isMoneyMinus = true;
-        Game.Play("ExpandPanel.ExpandBuyManyProduct", "ManagementPanel.Promotion_Internet", "PartJobPanel.UpgradeSpeed");
+        Game.Play("ExpandPanel.ExpandBuyManyProduct", "MainPanel.OpenManagementPanel", "ManagementPanel.Promotion_Internet", "MainPanel.OpenPartJobPanel", "PartJobPanel.OpenUpgradePanel", "PartJobPanel.UpgradeSpeed");
         Assert.False(GameInformation.isExpandBuyManyProduct);
         Assert.Equal(50, GameInformation.Reputation);
         Assert.Equal("000900000", GameInformation.Money);
@@ -62,7 +62,7 @@ public class RuleTests
     {
         Game.Start();
         GameInformation.Money = "001000000";
-        Game.Play("ExpandPanel.ExpandPartJobNum2");
+        Game.Play("MainPanel.OpenExpandPanel", "ExpandPanel.ExpandPartJobNum2");
         Assert.Equal("알바 1명 고용 가능이 먼저 확장되어야 합니다.", Game.Info);
         Game.Play("ExpandPanel.ExpandPartJobNum4");
         Assert.Equal("알바 3명 고용 가능이 먼저 확장되어야 합니다.", Game.Info);
@@ -100,13 +100,14 @@ public class RuleTests
         Game.Start();
         GameInformation.Money = "009000000";
         GameInformation.isExpandComputerPart = true;
-        Game.Play("MainPanel.OpenPartJobPanel", "PartJobPanel.UpgradePerCost", "PartJobPanel.UpgradePerCost", "PartJobPanel.UpgradePerCost");
+        Game.Play("MainPanel.OpenPartJobPanel", "PartJobPanel.OpenUpgradePanel", "PartJobPanel.UpgradePerCost", "PartJobPanel.UpgradePerCost", "PartJobPanel.UpgradePerCost");
         PartJobPanel panel = Game.Get<PartJobPanel>();
         Assert.Equal(2000, Game.Get<PartJobController>().partjob[0].PerCost);
         Assert.False(panel.PerCostUpgrade_Btn.gameObject.activeSelf);
         Assert.True(panel.MaxUpgrade_PerCost_Text.gameObject.activeSelf);
         int before = Game.Money;
-        Game.Play("ManagementPanel.OpenCom20UpgradePanel", "ManagementPanel.UpgradeRAM", "ManagementPanel.UpgradeRAM", "ManagementPanel.UpgradeRAM");
+        Assert.Contains("? PartJobPanel.UpgradePerCost is not on the screen", Game.Try("PartJobPanel.UpgradePerCost"));
+        Game.Play("MainPanel.OpenManagementPanel", "ManagementPanel.OpenComUpgradePanel", "ManagementPanel.OpenCom20UpgradePanel", "ManagementPanel.UpgradeRAM", "ManagementPanel.UpgradeRAM", "ManagementPanel.UpgradeRAM");
         Assert.Equal(GameInformation.RAM.MB4096, Game.Get<ComputerManager>().computerGroup[20].com_RAM);
         Assert.Equal("RAM이 최고 사양 입니다.", Game.Info);
         Assert.Equal(before - 100000, Game.Money);
@@ -146,7 +147,8 @@ public class RuleTests
         foreach (Computer computer in Game.Get<ComputerManager>().computerGroup)
             computer.SetUsing();
         Assert.False(create.isCreateGuest());
-        Game.Play("GuestCreate.CreateGuest", "wait 1");
+        create.CreateGuest();
+        Game.Play("wait 1");
         Guest guest = Game.Get<Guest>();
         Assert.Equal(Guest.GuestState.DELETE, guest.Guest_State);
         Game.Play("wait 2");
@@ -158,7 +160,8 @@ public class RuleTests
     {
         Game.Start();
         SetClock(23, 0);
-        Game.Play("GuestCreate.CreateGuest", "wait 0.1");
+        Game.Get<GuestCreate>().CreateGuest();
+        Game.Play("wait 0.1");
         Guest guest = Game.Get<Guest>();
         Assert.Equal(1, guest.GetEndDay());
         Assert.StartsWith("0", guest.GetEndTime());
@@ -172,13 +175,13 @@ public class RuleTests
     public void PanelsPageRoundBothWays()
     {
         Game.Start();
-        Game.Play("MainPanel.OpenPurchasePanel", "PurchasePanel.MoveLeftComputerPanel", "PurchasePanel.MoveRightGamePanel", "MainPanel.OpenExpandPanel", "ExpandPanel.MoveExpandLeftPanel", "HelperWindow.MoveLeftHelpPanel", "HelperWindow.MoveRightHelpPanel");
+        Game.Play("MainPanel.OpenPurchasePanel", "PurchasePanel.OpenBuyComputerPanel", "PurchasePanel.MoveLeftComputerPanel", "PurchasePanel.OpenBuyGamePanel", "PurchasePanel.MoveRightGamePanel", "MainPanel.OpenExpandPanel", "ExpandPanel.MoveExpandLeftPanel", "HelperWindow.MoveLeftHelpPanel", "HelperWindow.MoveRightHelpPanel");
         PurchasePanel purchase = Game.Get<PurchasePanel>();
         Assert.True(purchase.BuyCompuerPanels[3].activeSelf && !purchase.BuyCompuerPanels[0].activeSelf);
         Assert.True(purchase.BuyGamePanels[1].activeSelf && !purchase.BuyGamePanels[0].activeSelf);
         Assert.True(Game.Get<ExpandPanel>().BuyExpandPanels[1].activeSelf);
         Assert.True(Game.Get<HelperWindow>().HelpPanles[0].activeSelf);
-        Game.Play("PurchasePanel.MoveRightComputerPanel", "ManagementPanel.OpenInterierPanel", "ManagementPanel.MoveLeftInterierPanel");
+        Game.Play("PurchasePanel.OpenBuyComputerPanel", "PurchasePanel.MoveRightComputerPanel", "MainPanel.OpenManagementPanel", "ManagementPanel.OpenInterierPanel", "ManagementPanel.MoveLeftInterierPanel");
         Assert.True(purchase.BuyCompuerPanels[0].activeSelf);
         Assert.True(Game.Get<ManagementPanel>().InterierPanles[3].activeSelf);
     }
@@ -187,18 +190,18 @@ public class RuleTests
     public void ARestartDeletesTheSaveButKeepsABoughtCameraExpansion()
     {
         Game.Start();
-        Game.Play("MainMenu.QuitGame");
+        Game.Play("MainPanel.OpenMainMenu", "MainMenu.QuitGame");
         Game.Start(goOn: true);
-        Game.Play("MainMenu.OKReStart");
+        Game.Play("MainPanel.OpenMainMenu", "MainMenu.OpenReStart", "MainMenu.OKReStart");
         Assert.True(EngineLoop.QuitRequested);
         Assert.False(File.Exists(Path.Combine(Game.Folder, "playerInfo.dat")));
 
         GameInformation.TempIndex = 487559;
         GameInformation.AmountOfCola = 30;
-        Game.Play("MainMenu.QuitGame");
+        Game.Play("MainPanel.OpenMainMenu", "MainMenu.QuitGame");
         Game.Start(goOn: true);
         Assert.Equal(30, GameInformation.AmountOfCola);
-        Game.Play("MainMenu.OKReStart");
+        Game.Play("MainPanel.OpenMainMenu", "MainMenu.OpenReStart", "MainMenu.OKReStart");
         Game.Start(goOn: true);
         Assert.Equal(487559, GameInformation.TempIndex);
         Assert.Equal("000500000", GameInformation.Money);
@@ -213,12 +216,12 @@ public class RuleTests
         GameInformation.isExpandPartJobNum1 = true;
         GameInformation.isExpandPartJobNum2 = true;
         GameInformation.isExpandUpgradeCEO = true;
-        Game.Play("MainPanel.OpenPartJobPanel", "PartJobPanel.EmployFunction", "PartJobPanel.UpgradePerCost", "PartJobPanel.UpgradeSpeed", "PartJobPanel.UpgradeSpeed", "PartJobPanel.MoveRightPanel", "PartJobPanel.EmployFunction", "MainPanel.OpenHeroUpgradePanel", "HeroUpgradePanel.UpgradeCEO", "HeroUpgradePanel.UpgradeCEO", "HeroUpgradePanel.UpgradeCEO");
+        Game.Play("MainPanel.OpenPartJobPanel", "PartJobPanel.EmployFunction", "PartJobPanel.OpenUpgradePanel", "PartJobPanel.UpgradePerCost", "PartJobPanel.UpgradeSpeed", "PartJobPanel.UpgradeSpeed", "PartJobPanel.MoveRightPanel", "PartJobPanel.EmployFunction", "MainPanel.OpenHeroUpgradePanel", "HeroUpgradePanel.UpgradeCEO", "HeroUpgradePanel.UpgradeCEO", "HeroUpgradePanel.UpgradeCEO");
         float[] speeds = System.Array.ConvertAll(Game.All<People>().ToArray(), p => p.GetComponent<UnityEngine.AI.NavMeshAgent>().speed);
         int[] wages = System.Array.ConvertAll(Game.Get<PartJobController>().partjob, p => p.PerCost);
         Assert.Equal(new[] { 5.6f, 5.2f, 3.5f, 3.5f, 3.5f }, speeds);
         Assert.Equal(new[] { 3000, 4000, 4000, 4000 }, wages);
-        Game.Play("MainMenu.QuitGame");
+        Game.Play("MainPanel.OpenMainMenu", "MainMenu.QuitGame");
         Game.Start(goOn: true);
         Assert.Equal(speeds, System.Array.ConvertAll(Game.All<People>().ToArray(), p => p.GetComponent<UnityEngine.AI.NavMeshAgent>().speed));
         Assert.Equal(wages, System.Array.ConvertAll(Game.Get<PartJobController>().partjob, p => p.PerCost));
@@ -233,10 +236,37 @@ public class RuleTests
         Assert.True(Game.WaitFor(() => waiting.NoodleWaitingList.Count > 0, 900));
         Computer computer = waiting.NoodleWaitingList[0].MyComputer;
         GameInformation.AmountOfNoodle = 0;
-        Game.Play("Hero.Hero_GiveNoodle", "wait 5");
+        Game.Play("MainPanel.OpenCeoActionGroup", "Hero.Hero_GiveNoodle", "wait 5");
         // No "(평판 ...)" after it: a staff remark changes no reputation.
         Assert.Contains(Game.Get<Opinion>().Opinion_Text, t => t.text.EndsWith(" - 사장 : 라면이 부족하네?"));
         Assert.False(computer.Noodle_Mark.activeSelf);
         Assert.Equal(0, GameInformation.AmountOfNoodle);
+    }
+
+    [Fact]
+    public void ABoughtComputersButtonIsGoneSoASecondPressChargesNothing()
+    {
+        Game.Start();
+        GameInformation.Money = "005000000";
+        Assert.Contains("? PurchasePanel.BuyComputer6 is not on the screen", Game.Try("MainPanel.OpenPurchasePanel", "PurchasePanel.BuyComputer6"));
+        Game.Play("PurchasePanel.OpenBuyComputerPanel", "PurchasePanel.BuyComputer6");
+        Assert.Contains("? PurchasePanel.BuyComputer6 is not on the screen", Game.Try("PurchasePanel.BuyComputer6"));
+        Assert.Equal(4700000, Game.Money);
+        string screen = Game.Play("look");
+        Assert.Contains("PurchasePanel shows BuyComputerPanel, BuyComputer7,", screen);
+        Assert.Contains("BuyComputer20, Texts0, BuyCompuerPanels0", screen);
+        Assert.Contains("room: computers 0 1 2 3 4 5 6", screen);
+    }
+
+    [Fact]
+    public void TheCeoSentBackFromTheCounterFreesItForHisNextTurn()
+    {
+        Game.Start();
+        Hero hero = Game.Get<Hero>();
+        Game.Play("MainPanel.OpenCeoActionGroup", "Hero.Hero_Calculate", "wait 5", "Hero.Hero_IDlE", "wait 5", "Hero.Hero_Calculate", "wait 10");
+        Assert.Equal(Hero.HeroState.CALCULATING, hero.Hero_State);
+        int before = Game.Money;
+        Game.Play("wait 600");
+        Assert.True(Game.Money > before);
     }
 }
