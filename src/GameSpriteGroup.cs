@@ -18,15 +18,15 @@ public class GameSpriteGroup : MonoBehaviour
     public Sprite GetRandomSprite(GameInformation.GameType _GameType)
     {
         if (_GameType == GameInformation.GameType.STAR)
-            return GAME_STAR_SPRITE[Random.Range(0, GAME_STAR_SPRITE.Length - 1)];
+            return GAME_STAR_SPRITE[Random.Range(0, GAME_STAR_SPRITE.Length)];
         if (_GameType == GameInformation.GameType.FIFA)
-            return GAME_FIFA_SPRITE[Random.Range(0, GAME_FIFA_SPRITE.Length - 1)];
+            return GAME_FIFA_SPRITE[Random.Range(0, GAME_FIFA_SPRITE.Length)];
         if (_GameType == GameInformation.GameType.LOL)
-            return GAME_LOL_SPRITE[Random.Range(0, GAME_LOL_SPRITE.Length - 1)];
+            return GAME_LOL_SPRITE[Random.Range(0, GAME_LOL_SPRITE.Length)];
         if (_GameType == GameInformation.GameType.OVERWICH)
-            return GAME_OVERWICH_SPRITE[Random.Range(0, GAME_OVERWICH_SPRITE.Length - 1)];
+            return GAME_OVERWICH_SPRITE[Random.Range(0, GAME_OVERWICH_SPRITE.Length)];
         if (_GameType == GameInformation.GameType.UNIVERSAL)
-            return GAME_UNIVERSAL_SPRITE[Random.Range(0, GAME_UNIVERSAL_SPRITE.Length - 1)];
-        return GAME_STAR_SPRITE[Random.Range(0, GAME_STAR_SPRITE.Length - 1)];
+            return GAME_UNIVERSAL_SPRITE[Random.Range(0, GAME_UNIVERSAL_SPRITE.Length)];
+        return GAME_STAR_SPRITE[Random.Range(0, GAME_STAR_SPRITE.Length)];
     }
 }

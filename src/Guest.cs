@@ -119,10 +119,10 @@ public class Guest : People {
 			EndTime.front_hour -= 10;
 			EndTime.back_hour++;
 		}
-		if(EndTime.front_hour >= 4 && EndTime.back_hour == 2) {
+		if((EndTime.front_hour >= 4 && EndTime.back_hour == 2) || EndTime.back_hour == 3) {
 			EndDay++;
+			EndTime.front_hour = (EndTime.front_hour + EndTime.back_hour * 10 - 24);
 			EndTime.back_hour = 0;
-			EndTime.front_hour = (EndTime.front_hour - 4);
 		}
 	}
 	#endregion

@@ -42,6 +42,7 @@ public class Hero : Staff
         if (Hero_State == HeroState.CALCULATING)
         {
             GameInformation.isUsingCalculateMachine = false;
+            Ani.SetBool("IsCalculating",false);
         }
         Hero_State = HeroState.IDLE;
 
@@ -366,6 +367,19 @@ public class Hero : Staff
                        }
                        
                     }
+                    else if (TarGetGuest == null)
+                    {
+                        // 손님이 이미 가게를 떠났으면 재고를 돌려놓고 돌아감
+                        if (HaveProduct == GameInformation.SaleProduct.COLA)
+                            GameInformation.AmountOfCola += 1;
+                        else if(HaveProduct == GameInformation.SaleProduct.FANTA)
+                            GameInformation.AmountOfFanta += 1;
+                        else if (HaveProduct == GameInformation.SaleProduct.SIDA)
+                            GameInformation.AmountOfSida += 1;
+                        HaveProduct = GameInformation.SaleProduct.NONE;
+                        Ani.SetBool("IsDelivery",false);
+                        Hero_IDlE();
+                    }
                     break;
                 case HeroState.MOVING_NOODLEMACHINE:
                     if (!isCommandNoodle)
@@ -473,6 +487,14 @@ public class Hero : Staff
                             Ani.Play("Moving");
                             Ani.SetBool("IsDelivery",false);
                         }
+                    }
+                    else if (TarGetGuest == null)
+                    {
+                        // 손님이 이미 가게를 떠났으면 라면을 돌려놓고 돌아감
+                        GameInformation.AmountOfNoodle += 1;
+                        HaveProduct = GameInformation.SaleProduct.NONE;
+                        Ani.SetBool("IsDelivery",false);
+                        Hero_IDlE();
                     }
                     break;
                 default:

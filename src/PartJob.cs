@@ -35,8 +35,8 @@ public class PartJob : Staff
         Init();
     }
 
-    // Start is called before the first frame update
-    void Start()
+    // 고용될 때마다(다시 활성화될 때마다) 일을 시작함
+    void OnEnable()
     {
         StartCoroutine(PartJobAction());
     }
@@ -298,6 +298,19 @@ public class PartJob : Staff
                         PartJob_State = PartJobState.IDLE;
                         
                     }
+                    else if (TarGetGuest == null)
+                    {
+                        // 손님이 이미 가게를 떠났으면 재고를 돌려놓고 돌아감
+                        if (HaveProduct == GameInformation.SaleProduct.COLA)
+                            GameInformation.AmountOfCola += 1;
+                        else if(HaveProduct == GameInformation.SaleProduct.FANTA)
+                            GameInformation.AmountOfFanta += 1;
+                        else if (HaveProduct == GameInformation.SaleProduct.SIDA)
+                            GameInformation.AmountOfSida += 1;
+                        Ani.SetBool("IsDelivery",false);
+                        HaveProduct = GameInformation.SaleProduct.NONE;
+                        PartJob_State = PartJobState.IDLE;
+                    }
                     break;
                 case PartJobState.MOVING_NOODLEMACHINE:
                     // 라면 기계에 도착했으면?
@@ -366,6 +379,14 @@ public class PartJob : Staff
                         }
                         
                         Ani.Play("Moving");
+                        Ani.SetBool("IsDelivery",false);
+                        HaveProduct = GameInformation.SaleProduct.NONE;
+                        PartJob_State = PartJobState.IDLE;
+                    }
+                    else if (TarGetGuest == null)
+                    {
+                        // 손님이 이미 가게를 떠났으면 라면을 돌려놓고 돌아감
+                        GameInformation.AmountOfNoodle += 1;
                         Ani.SetBool("IsDelivery",false);
                         HaveProduct = GameInformation.SaleProduct.NONE;
                         PartJob_State = PartJobState.IDLE;

@@ -222,7 +222,10 @@ public class SaveAndLoad : MonoBehaviour
         if (file != null && file.Length > 0)
         {
             StreamReader reader = new StreamReader(file);
-            PlayerData data = JsonUtility.FromJson<PlayerData>(reader.ReadToEnd());
+            string json = reader.ReadToEnd();
+            // Closed before parsing, so a save that does not parse leaves no file open.
+            file.Close();
+            PlayerData data = JsonUtility.FromJson<PlayerData>(json);
 
             GameInformation.GameTime.back_hour = data.GAME_TIME_BACK_HOUR;
             GameInformation.GameTime.front_hour = data.GAME_TIME_FRONT_HOUR;

@@ -10,7 +10,7 @@ public class TextSeting : MonoBehaviour
     {
         text = Resources.FindObjectsOfTypeAll<Text>();
 
-        for (int i = 0; i < 400; i++)
+        for (int i = 0; i < text.Length; i++)
         {
             try
             {

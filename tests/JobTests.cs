@@ -46,6 +46,12 @@ public class JobTests
         Assert.True(guest == null);
         Assert.True(Game.Money > before);
         Assert.Equal(0, (Game.Money - before) % GameInformation.PerHour_GameCost);
+        // A game's screen shows each of its sprites, the last one too.
+        GameSpriteGroup sprites = Game.Get<GameSpriteGroup>();
+        System.Collections.Generic.HashSet<Sprite> shown = new System.Collections.Generic.HashSet<Sprite>();
+        for (int i = 0; i < 50; i++)
+            shown.Add(sprites.GetRandomSprite(GameInformation.GameType.UNIVERSAL));
+        Assert.Equal(sprites.GAME_UNIVERSAL_SPRITE.Length, shown.Count);
     }
 
     [Fact]
@@ -61,8 +67,23 @@ public class JobTests
         Assert.Equal(before + served * 3500, Game.Money);
         Assert.Equal(10 - served, GameInformation.AmountOfNoodle);
         Game.Play("Hero.Hero_IDlE", "wait 10");
-        Assert.Equal(Hero.HeroState.IDLE, Game.Get<Hero>().Hero_State);
-        Assert.True(Vector3.Distance(Game.Get<Hero>().transform.position, Game.Get<LocationGroup>().HeroWaiting.position) <= 3);
+        Hero hero = Game.Get<Hero>();
+        Assert.Equal(Hero.HeroState.IDLE, hero.Hero_State);
+        Assert.True(Vector3.Distance(hero.transform.position, Game.Get<LocationGroup>().HeroWaiting.position) <= 3);
+
+        // A guest who leaves while his order is on its way: the order goes back to stock.
+        foreach (string order in new[] { "Noodle", "Beverage" })
+        {
+            Assert.True(Game.WaitFor(() => (order == "Noodle" ? waiting.NoodleWaitingList : waiting.BeverageWaitingList).Count > 0, 900));
+            int stock = GameInformation.AmountOfNoodle + GameInformation.AmountOfCola + GameInformation.AmountOfFanta + GameInformation.AmountOfSida;
+            Game.Play("Hero.Hero_Give" + order);
+            for (int i = 0; i < 300 && hero.Hero_State.ToString() != "DELIVERY_" + order.ToUpper(); i++)
+                Game.Play("wait 0.1");
+            Object.Destroy(hero.TarGetGuest.gameObject);
+            Game.Play("wait 1");
+            Assert.Equal(Hero.HeroState.IDLE, hero.Hero_State);
+            Assert.Equal(stock, GameInformation.AmountOfNoodle + GameInformation.AmountOfCola + GameInformation.AmountOfFanta + GameInformation.AmountOfSida);
+        }
     }
 
     [Fact]
@@ -85,6 +106,18 @@ public class JobTests
         Game.Play("PartJobPanel.FireFunction", "wait 1");
         Assert.False(partJobs[0].gameObject.activeSelf);
         Assert.Equal(0, Game.Get<PartJobController>().GetPerCost());
+        // Employed again, the same part-timer works again.
+        int before = Game.Money;
+        Game.Play("PartJobPanel.EmployFunction", "wait 600");
+        Assert.True(Game.Money > before);
+        // A guest who leaves while the noodles are on their way: they go back to stock.
+        GameInformation.AmountOfNoodle = 50;
+        for (int i = 0; i < 9000 && partJobs[0].PartJob_State != PartJob.PartJobState.DELIVERY_NOODLE; i++)
+            Game.Play("wait 0.1");
+        Object.Destroy(partJobs[0].TarGetGuest.gameObject);
+        Game.Play("wait 0.5");
+        Assert.Equal(PartJob.PartJobState.IDLE, partJobs[0].PartJob_State);
+        Assert.Equal(50, GameInformation.AmountOfNoodle);
     }
 
     [Fact]

@@ -60,7 +60,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The scene is built: Awake for its active objects, before any Start.
+        /// The scene is built: Awake and OnEnable for its active objects, before any Start.
         /// </summary>
         public static void AwakeAll()
         {
@@ -70,7 +70,31 @@ namespace UnityEngine
                 {
                     b.awoken = true;
                     Send(b, "Awake");
+                    Send(b, "OnEnable");
                 }
+            }
+        }
+
+        /// <summary>
+        /// An object was switched on or off: its scripts' coroutines stop when it goes off, and
+        /// those already awake get OnEnable when it comes on.
+        /// </summary>
+        internal static void Switched(GameObject go)
+        {
+            foreach (Component c in go.components)
+            {
+                if (c is MonoBehaviour b && !b.destroyed)
+                {
+                    if (!go.activeInHierarchy)
+                        b.routines.Clear();
+                    else if (b.awoken)
+                        Send(b, "OnEnable");
+                }
+            }
+            foreach (Transform child in go.transform.children.ToArray())
+            {
+                if (child.gameObject.activeSelf)
+                    Switched(child.gameObject);
             }
         }
 
@@ -95,8 +119,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: Start for scripts active for the first time, Update, the coroutines whose wait
-        /// is over, then the agents move.
+        /// One frame: Awake and OnEnable, then Start, for scripts active for the first time, Update,
+        /// the coroutines whose wait is over, then the agents move.
         /// </summary>
         public static void Step()
         {
@@ -112,6 +136,7 @@ namespace UnityEngine
                     {
                         b.awoken = true;
                         Send(b, "Awake");
+                        Send(b, "OnEnable");
                     }
                     b.started = true;
                     Send(b, "Start");

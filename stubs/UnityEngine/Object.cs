@@ -138,9 +138,16 @@ namespace UnityEngine
             get { return !destroyed && !prefab && (transform.parent == null || transform.parent.gameObject.inScene); }
         }
 
+        /// <summary>
+        /// As in Unity, switching an object off stops its scripts' coroutines, and switching it on
+        /// again calls their OnEnable.
+        /// </summary>
         public void SetActive(bool value)
         {
+            bool was = activeInHierarchy;
             active = value;
+            if (was != activeInHierarchy && inScene)
+                EngineLoop.Switched(this);
         }
 
         public T GetComponent<T>() where T : Component
@@ -272,7 +279,7 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A script. The engine loop calls its Awake, Start and Update by name, and steps its
+    /// A script. The engine loop calls its Awake, OnEnable, Start and Update by name, and steps its
     /// coroutines, only while its game object is active.
     /// </summary>
     public class MonoBehaviour : Component
