@@ -342,12 +342,7 @@ public class Hero : Staff
                        else
                        {
                            // 손님이 게임을 중지한 상태일때 다시 추가
-                           if (HaveProduct == GameInformation.SaleProduct.COLA)
-                               GameInformation.AmountOfCola += 1;
-                           else if(HaveProduct == GameInformation.SaleProduct.FANTA)
-                               GameInformation.AmountOfFanta += 1;
-                           else if (HaveProduct == GameInformation.SaleProduct.SIDA)
-                               GameInformation.AmountOfSida += 1;
+                           ReturnBeverage();
                        }
 
                        // 기다리는 사람이 있으면 바로 다음으로 이동
@@ -370,12 +365,7 @@ public class Hero : Staff
                     else if (TarGetGuest == null)
                     {
                         // 손님이 이미 가게를 떠났으면 재고를 돌려놓고 돌아감
-                        if (HaveProduct == GameInformation.SaleProduct.COLA)
-                            GameInformation.AmountOfCola += 1;
-                        else if(HaveProduct == GameInformation.SaleProduct.FANTA)
-                            GameInformation.AmountOfFanta += 1;
-                        else if (HaveProduct == GameInformation.SaleProduct.SIDA)
-                            GameInformation.AmountOfSida += 1;
+                        ReturnBeverage();
                         HaveProduct = GameInformation.SaleProduct.NONE;
                         Ani.SetBool("IsDelivery",false);
                         Hero_IDlE();

@@ -284,12 +284,7 @@ public class PartJob : Staff
                         else
                         {
                             // 손님이 게임을 중지한 상태일때 다시 추가
-                            if (HaveProduct == GameInformation.SaleProduct.COLA)
-                                GameInformation.AmountOfCola += 1;
-                            else if(HaveProduct == GameInformation.SaleProduct.FANTA)
-                                GameInformation.AmountOfFanta += 1;
-                            else if (HaveProduct == GameInformation.SaleProduct.SIDA)
-                                GameInformation.AmountOfSida += 1;
+                            ReturnBeverage();
                         }
                         
                         Ani.Play("Moving");
@@ -301,12 +296,7 @@ public class PartJob : Staff
                     else if (TarGetGuest == null)
                     {
                         // 손님이 이미 가게를 떠났으면 재고를 돌려놓고 돌아감
-                        if (HaveProduct == GameInformation.SaleProduct.COLA)
-                            GameInformation.AmountOfCola += 1;
-                        else if(HaveProduct == GameInformation.SaleProduct.FANTA)
-                            GameInformation.AmountOfFanta += 1;
-                        else if (HaveProduct == GameInformation.SaleProduct.SIDA)
-                            GameInformation.AmountOfSida += 1;
+                        ReturnBeverage();
                         Ani.SetBool("IsDelivery",false);
                         HaveProduct = GameInformation.SaleProduct.NONE;
                         PartJob_State = PartJobState.IDLE;
@@ -427,12 +417,7 @@ public class PartJob : Staff
                     else
                     {
                         // 손님이 게임을 중지한 상태일때 다시 추가
-                        if (HaveProduct == GameInformation.SaleProduct.COLA)
-                            GameInformation.AmountOfCola += 1;
-                        else if(HaveProduct == GameInformation.SaleProduct.FANTA)
-                            GameInformation.AmountOfFanta += 1;
-                        else if (HaveProduct == GameInformation.SaleProduct.SIDA)
-                            GameInformation.AmountOfSida += 1;
+                        ReturnBeverage();
                     }
                     
                     Ani.SetBool("IsDelivery",false);

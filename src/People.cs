@@ -6,6 +6,17 @@ public class Staff : People
 {
     public Guest TarGetGuest;
     public GameInformation.SaleProduct HaveProduct;
+
+    // 들고 있던 음료를 재고로 돌려놓음
+    protected void ReturnBeverage()
+    {
+        if (HaveProduct == GameInformation.SaleProduct.COLA)
+            GameInformation.AmountOfCola += 1;
+        else if(HaveProduct == GameInformation.SaleProduct.FANTA)
+            GameInformation.AmountOfFanta += 1;
+        else if (HaveProduct == GameInformation.SaleProduct.SIDA)
+            GameInformation.AmountOfSida += 1;
+    }
 }
 
 public class People : MonoBehaviour

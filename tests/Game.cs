@@ -84,12 +84,12 @@ public static class Game
     }
 
     /// <summary>
-    /// Lets game time pass until the condition holds, at most the given seconds.
+    /// Lets game time pass, a step at a time, until the condition holds, at most the given seconds.
     /// </summary>
-    public static bool WaitFor(Func<bool> condition, int seconds)
+    public static bool WaitFor(Func<bool> condition, int seconds, float step = 1)
     {
-        for (int i = 0; i < seconds && !condition(); i++)
-            Play("wait 1");
+        for (float waited = 0; waited < seconds && !condition(); waited += step)
+            Play("wait " + step.ToString(System.Globalization.CultureInfo.InvariantCulture));
         return condition();
     }
 

@@ -72,17 +72,17 @@ public class JobTests
         Assert.True(Vector3.Distance(hero.transform.position, Game.Get<LocationGroup>().HeroWaiting.position) <= 3);
 
         // A guest who leaves while his order is on its way: the order goes back to stock.
+        int Stock() => GameInformation.AmountOfNoodle + GameInformation.AmountOfCola + GameInformation.AmountOfFanta + GameInformation.AmountOfSida;
         foreach (string order in new[] { "Noodle", "Beverage" })
         {
             Assert.True(Game.WaitFor(() => (order == "Noodle" ? waiting.NoodleWaitingList : waiting.BeverageWaitingList).Count > 0, 900));
-            int stock = GameInformation.AmountOfNoodle + GameInformation.AmountOfCola + GameInformation.AmountOfFanta + GameInformation.AmountOfSida;
+            int stock = Stock();
             Game.Play("Hero.Hero_Give" + order);
-            for (int i = 0; i < 300 && hero.Hero_State.ToString() != "DELIVERY_" + order.ToUpper(); i++)
-                Game.Play("wait 0.1");
+            Assert.True(Game.WaitFor(() => hero.Hero_State.ToString() == "DELIVERY_" + order.ToUpper(), 30, 0.1f));
             Object.Destroy(hero.TarGetGuest.gameObject);
             Game.Play("wait 1");
             Assert.Equal(Hero.HeroState.IDLE, hero.Hero_State);
-            Assert.Equal(stock, GameInformation.AmountOfNoodle + GameInformation.AmountOfCola + GameInformation.AmountOfFanta + GameInformation.AmountOfSida);
+            Assert.Equal(stock, Stock());
         }
     }
 
@@ -112,8 +112,7 @@ public class JobTests
         Assert.True(Game.Money > before);
         // A guest who leaves while the noodles are on their way: they go back to stock.
         GameInformation.AmountOfNoodle = 50;
-        for (int i = 0; i < 9000 && partJobs[0].PartJob_State != PartJob.PartJobState.DELIVERY_NOODLE; i++)
-            Game.Play("wait 0.1");
+        Assert.True(Game.WaitFor(() => partJobs[0].PartJob_State == PartJob.PartJobState.DELIVERY_NOODLE, 900, 0.1f));
         Object.Destroy(partJobs[0].TarGetGuest.gameObject);
         Game.Play("wait 0.5");
         Assert.Equal(PartJob.PartJobState.IDLE, partJobs[0].PartJob_State);
