@@ -65,13 +65,19 @@ namespace UnityEngine
         public static void AwakeAll()
         {
             foreach (MonoBehaviour b in Live())
+                Wake(b);
+        }
+
+        /// <summary>
+        /// Awake, then OnEnable, once for each script.
+        /// </summary>
+        static void Wake(MonoBehaviour b)
+        {
+            if (!b.awoken)
             {
-                if (!b.awoken)
-                {
-                    b.awoken = true;
-                    Send(b, "Awake");
-                    Send(b, "OnEnable");
-                }
+                b.awoken = true;
+                Send(b, "Awake");
+                Send(b, "OnEnable");
             }
         }
 
@@ -132,12 +138,7 @@ namespace UnityEngine
             {
                 if (!b.started && IsRunning(b))
                 {
-                    if (!b.awoken)
-                    {
-                        b.awoken = true;
-                        Send(b, "Awake");
-                        Send(b, "OnEnable");
-                    }
+                    Wake(b);
                     b.started = true;
                     Send(b, "Start");
                 }
