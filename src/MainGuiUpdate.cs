@@ -9,7 +9,6 @@ using UnityEngine.UI;
 /// </summary>
 public class MainGuiUpdate : MonoBehaviour
 {
-    private bool OptiTemp = true;
     public StringBuilder builder = new StringBuilder();
     public Text Time_Text;
     public Text Day_Text;

@@ -33,8 +33,6 @@ public class People : MonoBehaviour
 
     protected GameSelectHelper selectHelper;
 
-    protected bool OpTiTemp = true;
-
     protected void Init()
     {
         Ani = GetComponent<Animator>();

@@ -3,6 +3,4 @@ using UnityEngine;
 public class Product : MonoBehaviour
 {
     public bool IsUsing;
-
-    protected bool OpTiTemp = true;
 }

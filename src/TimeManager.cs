@@ -25,8 +25,6 @@ public class TimeManager : MonoBehaviour
         public int front_minute;
     }
 
-    bool TimeOptiTemp = true;
-
     void Start()
     {
         StartCoroutine(TimeOptimation());
