@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -429,10 +428,10 @@ public class Hero : Staff
                     // 상대가 아직 손님일 때 + 도착했을 때
                     if (TarGetGuest != null && Vector3.Distance(transform.position, TarGetGuest.MyComputer.transform.position) < 3f)
                     {
-                        if (UnityEngine.Random.value < 0.2f)
+                        if (Random.value < 0.2f)
                         {
                             // 가끔씩 사장님 혼잣말
-                            int speak = UnityEngine.Random.Range(0,3);
+                            int speak = Random.Range(0,3);
                             if (speak==0)
                             {
                                 opinion.AddGuestOpinion("사장 : 라면이 이득이 많이 남아서 좋아요." , Opinion.OpinionType.HERO);

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -136,9 +135,9 @@ public class PartJob : Staff
                             if (WaitingControl.WaitingArray[0].WaitingGuest.Guest_State == Guest.GuestState.WAITING_CALCULATE)
                             {
                                 // 10% 확률로 말하기
-                                if (UnityEngine.Random.value < 0.1f)
+                                if (Random.value < 0.1f)
                                 {
-                                    int speak = UnityEngine.Random.Range(0,2);
+                                    int speak = Random.Range(0,2);
                            
                                     if (speak == 0)
                                     {

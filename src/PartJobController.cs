@@ -1,8 +1,4 @@
-using System.Security.Cryptography;
 using UnityEngine;
-using UnityEngine.AI;
-using UnityEngine.UI;
-
 
 public class PartJobController : MonoBehaviour
 {

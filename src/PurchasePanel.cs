@@ -1,9 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Flag = GameInformation.SaleProduct;
-using RAM = GameInformation.RAM;
-using CPU = GameInformation.CPU;
-using GRAPHIC = GameInformation.GRAPHIC;
 using GAME = GameInformation.GameType;
 
 public class PurchasePanel : MYGUI

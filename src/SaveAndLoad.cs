@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 /// <summary>
 /// Keeps the game state as JSON in playerInfo.dat under Application.persistentDataPath.
@@ -17,7 +16,7 @@ public class SaveAndLoad : MonoBehaviour
     /// Serializable so JsonUtility can write it. Fields are copied one by one from GameInformation,
     /// the hero, the part-timers and the computers.
     /// </summary>
-    [System.SerializableAttribute()]
+    [System.Serializable]
     public class PlayerData
     {
         public int GAME_TIME_BACK_HOUR;

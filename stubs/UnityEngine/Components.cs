@@ -135,11 +135,3 @@ namespace UnityEngine.UI
 
     public class Button : Component { }
 }
-
-namespace UnityEngine.SceneManagement
-{
-    /// <summary>
-    /// GameInformation names this namespace; nothing in it is called.
-    /// </summary>
-    public static class SceneManager { }
-}
