@@ -27,10 +27,10 @@ public class TimeManager : MonoBehaviour
 
     void Start()
     {
-        StartCoroutine(TimeOptimation());
+        StartCoroutine(RunGameClock());
     }
 
-    IEnumerator TimeOptimation()
+    IEnumerator RunGameClock()
     {
         while (true)
         {
