@@ -176,24 +176,24 @@ public class SaveAndLoad : MonoBehaviour
 
         data.HERO_SPEED_UPGRADE_STEP = hero.SpeedUpgradeStep;
 
-        for(int plus =0; plus<jobController.partjob.Length; plus++)
+        for(int index =0; index<jobController.partjob.Length; index++)
         {
-            if (jobController.partjob[plus].isEmploy)
-                data.PARTJOB_IS_EMPLOY[plus] = true;
+            if (jobController.partjob[index].isEmploy)
+                data.PARTJOB_IS_EMPLOY[index] = true;
             else
-                data.PARTJOB_IS_EMPLOY[plus] = false;
-            data.PARTJOB_SPEED_UPGRADE_STEP[plus] = jobController.partjob[plus].SpeedUpgradeStep;
-            data.PARTJOB_PERCOST_UPGRADE_STEP[plus] = jobController.partjob[plus].PerCostUpgradeStep;
+                data.PARTJOB_IS_EMPLOY[index] = false;
+            data.PARTJOB_SPEED_UPGRADE_STEP[index] = jobController.partjob[index].SpeedUpgradeStep;
+            data.PARTJOB_PERCOST_UPGRADE_STEP[index] = jobController.partjob[index].PerCostUpgradeStep;
         }
 
-        for(int plus =0; plus < ComManager.computerGroup.Length; plus++)
+        for(int index =0; index < ComManager.computerGroup.Length; index++)
         {
             // Only true is written here. False entries come from the freshly created array.
-            if (ComManager.computerGroup[plus].isExpand)
-                data.COMPUTER_IS_EXPAND[plus] = true;
-            data.COMPUTER_CPU[plus] = ComputerCpuToInt(ComManager.computerGroup[plus].com_CPU);
-            data.COMPUTER_GRAPHIC[plus] = ComputerGraphicToInt(ComManager.computerGroup[plus].com_GRAPHIC);
-            data.COMPUTER_RAM[plus] = ComputerRamToInt(ComManager.computerGroup[plus].com_RAM);
+            if (ComManager.computerGroup[index].isExpand)
+                data.COMPUTER_IS_EXPAND[index] = true;
+            data.COMPUTER_CPU[index] = ComputerCpuToInt(ComManager.computerGroup[index].com_CPU);
+            data.COMPUTER_GRAPHIC[index] = ComputerGraphicToInt(ComManager.computerGroup[index].com_GRAPHIC);
+            data.COMPUTER_RAM[index] = ComputerRamToInt(ComManager.computerGroup[index].com_RAM);
         }
         data.IS_BUY_CONTROLMACHINE = GameInformation.isBuyControlMachine;
         data.IS_BUY_PLANT1 = GameInformation.isBuyPlant1;
@@ -270,27 +270,27 @@ public class SaveAndLoad : MonoBehaviour
 
             
 
-            for(int plus = 0; plus < jobController.partjob.Length; plus++)
+            for(int index = 0; index < jobController.partjob.Length; index++)
             {
                 // Employ runs before the upgrade steps are restored, so the saved steps and the
                 // speed and cost set from them are applied last.
-                if (data.PARTJOB_IS_EMPLOY[plus])
-                    jobController.partjob[plus].Employ();
-                jobController.partjob[plus].SpeedUpgradeStep = data.PARTJOB_SPEED_UPGRADE_STEP[plus];
-                jobController.partjob[plus].SetSpeedAccordingMyStep();
-                jobController.partjob[plus].PerCostUpgradeStep = data.PARTJOB_PERCOST_UPGRADE_STEP[plus];
-                jobController.partjob[plus].SetPerCostAccordingMyStep();
+                if (data.PARTJOB_IS_EMPLOY[index])
+                    jobController.partjob[index].Employ();
+                jobController.partjob[index].SpeedUpgradeStep = data.PARTJOB_SPEED_UPGRADE_STEP[index];
+                jobController.partjob[index].SetSpeedAccordingMyStep();
+                jobController.partjob[index].PerCostUpgradeStep = data.PARTJOB_PERCOST_UPGRADE_STEP[index];
+                jobController.partjob[index].SetPerCostAccordingMyStep();
             }
 
-            for(int plus = 0; plus<ComManager.computerGroup.Length; plus++)
+            for(int index = 0; index<ComManager.computerGroup.Length; index++)
             {
                 // BuyComputer runs first and the saved parts are assigned after it, so the file
                 // decides the final CPU, graphic and RAM.
-                if (data.COMPUTER_IS_EXPAND[plus])
-                    ComManager.BuyComputer(plus);
-                ComManager.computerGroup[plus].com_CPU = IntToComputerCpu(data.COMPUTER_CPU[plus]);
-                ComManager.computerGroup[plus].com_GRAPHIC = IntToComputerGraphic(data.COMPUTER_GRAPHIC[plus]);
-                ComManager.computerGroup[plus].com_RAM = IntToComputerRam(data.COMPUTER_RAM[plus]);
+                if (data.COMPUTER_IS_EXPAND[index])
+                    ComManager.BuyComputer(index);
+                ComManager.computerGroup[index].com_CPU = IntToComputerCpu(data.COMPUTER_CPU[index]);
+                ComManager.computerGroup[index].com_GRAPHIC = IntToComputerGraphic(data.COMPUTER_GRAPHIC[index]);
+                ComManager.computerGroup[index].com_RAM = IntToComputerRam(data.COMPUTER_RAM[index]);
             }
             GameInformation.isBuyControlMachine = data.IS_BUY_CONTROLMACHINE;
             GameInformation.isBuyPlant1 = data.IS_BUY_PLANT1;
