@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Flag = GameInformation.SaleProduct;
+using SaleProduct = GameInformation.SaleProduct;
 using CPU = GameInformation.CPU;
 using GRAPHIC = GameInformation.GRAPHIC;
 using RAM = GameInformation.RAM;
@@ -26,7 +26,7 @@ public class Computer : Product
     public GRAPHIC com_GRAPHIC = GRAPHIC.GTX750;
     public RAM com_RAM = RAM.MB1024;
 
-    public Flag WantProduct = Flag.NONE;
+    public SaleProduct WantProduct = SaleProduct.NONE;
     public GAME MyGame = GAME.NONE;
     public Guest guest;
 
@@ -53,12 +53,12 @@ public class Computer : Product
         }
     }
 
-    public Flag SetRandomWantProduct(int _OrderQuantityMax)
+    public SaleProduct SetRandomWantProduct(int _OrderQuantityMax)
     {
         if (OrderQuantity < _OrderQuantityMax)
         {
             {
-                if (WantProduct == Flag.NONE)
+                if (WantProduct == SaleProduct.NONE)
                 {
                     OrderQuantity++;
                     int randomProductNum = Random.Range(0, 4);
@@ -66,32 +66,32 @@ public class Computer : Product
                     if (randomProductNum == 0)
                     {
                         Cola_Mark.SetActive(true);
-                        WantProduct = Flag.COLA;
-                        return Flag.COLA;
+                        WantProduct = SaleProduct.COLA;
+                        return SaleProduct.COLA;
                     }
                     else if (randomProductNum == 1)
                     {
                         Fanta_Mark.SetActive(true);
-                        WantProduct = Flag.FANTA;
-                        return Flag.FANTA;
+                        WantProduct = SaleProduct.FANTA;
+                        return SaleProduct.FANTA;
                     }
                     else if (randomProductNum == 2)
                     {
                         Noodle_Mark.SetActive(true);
-                        WantProduct = Flag.NOODLE;
-                        return Flag.NOODLE;
+                        WantProduct = SaleProduct.NOODLE;
+                        return SaleProduct.NOODLE;
                     }
                     else if (randomProductNum == 3)
                     {
                         Sida_Mark.SetActive(true);
-                        WantProduct = Flag.SIDA;
-                        return Flag.SIDA;
+                        WantProduct = SaleProduct.SIDA;
+                        return SaleProduct.SIDA;
                     }
                 }
             }
         }
 
-        return Flag.NONE;
+        return SaleProduct.NONE;
     }
 
     public int CalculateComputerValue()
@@ -135,7 +135,7 @@ public class Computer : Product
         GameScreenOff();
         OrderQuantity = 0;
         IsUsing = false;
-        WantProduct = Flag.NONE;
+        WantProduct = SaleProduct.NONE;
         Noodle_Mark.SetActive(false);
         Cola_Mark.SetActive(false);
         Fanta_Mark.SetActive(false);
