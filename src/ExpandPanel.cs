@@ -39,8 +39,8 @@ public class ExpandPanel : MYGUI
             message.NotEnoughMoney();
         }else {
             // The check is strictly greater, so a balance of exactly 150000 is refused.
-            if (int.Parse(GameInformation.Money) > 150000) {
-                GameInformation.AddOrMinusMoney(-150000);
+            if (int.Parse(GameInformation.Money) > GameInformation.Cost_Expand) {
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_Expand);
                 GameInformation.isExpandBuyManyProduct = true;
                 UpdateUi();
             } else {
@@ -51,9 +51,9 @@ public class ExpandPanel : MYGUI
 
     public void ExpandUpgradeCEO()
     {
-        if(int.Parse(GameInformation.Money) > 150000 && !GameInformation.isMoneyMinus)
+        if(int.Parse(GameInformation.Money) > GameInformation.Cost_Expand && !GameInformation.isMoneyMinus)
         {
-            GameInformation.AddOrMinusMoney(-150000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_Expand);
             GameInformation.isExpandUpgradeCEO = true;
             UpdateUi();
         }else
@@ -78,9 +78,9 @@ public class ExpandPanel : MYGUI
     /// </summary>
     public void ExpandPartJobNum2()
     {
-        if (int.Parse(GameInformation.Money) > 150000 && GameInformation.isMoneyMinus == false) {
+        if (int.Parse(GameInformation.Money) > GameInformation.Cost_Expand && GameInformation.isMoneyMinus == false) {
             if (GameInformation.isExpandPartJobNum1) {
-                GameInformation.AddOrMinusMoney(-150000);
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_Expand);
                 GameInformation.isExpandPartJobNum2 = true;
                 UpdateUi();
             } else {
@@ -95,9 +95,9 @@ public class ExpandPanel : MYGUI
     /// </summary>
     public void ExpandPartJobNum3()
     {
-        if (int.Parse(GameInformation.Money) > 150000 && GameInformation.isMoneyMinus == false) {
+        if (int.Parse(GameInformation.Money) > GameInformation.Cost_Expand && GameInformation.isMoneyMinus == false) {
             if (GameInformation.isExpandPartJobNum2) {
-                GameInformation.AddOrMinusMoney(-150000);
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_Expand);
                 GameInformation.isExpandPartJobNum3 = true;
                 UpdateUi();
             } else {
@@ -112,9 +112,9 @@ public class ExpandPanel : MYGUI
     /// </summary>
     public void ExpandPartJobNum4()
     {
-        if (int.Parse(GameInformation.Money) > 150000 && GameInformation.isMoneyMinus == false) {
+        if (int.Parse(GameInformation.Money) > GameInformation.Cost_Expand && GameInformation.isMoneyMinus == false) {
             if (GameInformation.isExpandPartJobNum3) {
-                GameInformation.AddOrMinusMoney(-150000);
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_Expand);
                 GameInformation.isExpandPartJobNum4 = true;
                 UpdateUi();
             } else {
@@ -126,8 +126,8 @@ public class ExpandPanel : MYGUI
     }
     public void ExpandComputerPart()
     {
-        if (int.Parse(GameInformation.Money) > 150000 && GameInformation.isMoneyMinus == false) {
-            GameInformation.AddOrMinusMoney(-150000);
+        if (int.Parse(GameInformation.Money) > GameInformation.Cost_Expand && GameInformation.isMoneyMinus == false) {
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_Expand);
             GameInformation.isExpandComputerPart = true;
 
             UpdateUi();

@@ -169,11 +169,11 @@ public class ManagementPanel : MYGUI
     }
     public void UpgradeCPU()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 50000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Upgrade)
         {
             if (ComManager.computerGroup[ComNum].com_CPU != GameInformation.CPU.I7_3000)
             {
-                GameInformation.AddOrMinusMoney(-50000);
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_Upgrade);
                 ComManager.computerGroup[ComNum].UpgradeCPU();
                 UpdateUpgradeUi();
             }
@@ -189,11 +189,11 @@ public class ManagementPanel : MYGUI
     }
     public void UpgradeGRAPHIC()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 50000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Upgrade)
         {
             if (ComManager.computerGroup[ComNum].com_GRAPHIC != GameInformation.GRAPHIC.GTX980)
             {
-                GameInformation.AddOrMinusMoney(-50000);
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_Upgrade);
                 ComManager.computerGroup[ComNum].UpgradeGRAPHIC();
                 UpdateUpgradeUi();
             }
@@ -209,11 +209,11 @@ public class ManagementPanel : MYGUI
     }
     public void UpgradeRAM()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 50000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Upgrade)
         {
             if (ComManager.computerGroup[ComNum].com_RAM != GameInformation.RAM.MB4096)
             {
-                GameInformation.AddOrMinusMoney(-50000);
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_Upgrade);
                 ComManager.computerGroup[ComNum].UpgradeRAM();
                 UpdateUpgradeUi();
             }
@@ -273,10 +273,10 @@ public class ManagementPanel : MYGUI
     //홍보 패널
     public void Promotion_Internet()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 200000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Promotion_Internet)
         {
-            GameInformation.Reputation+=70;
-            GameInformation.AddOrMinusMoney(-200000);
+            GameInformation.Reputation += GameInformation.Promotion_Internet_Result;
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_Promotion_Internet);
         }
         else
         {
@@ -285,10 +285,10 @@ public class ManagementPanel : MYGUI
     }
     public void Promoion_Coupon()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 100000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Promotion_Coupon)
         {
-            GameInformation.Reputation += 30;
-            GameInformation.AddOrMinusMoney(-100000);
+            GameInformation.Reputation += GameInformation.Promotion_Coupon_Result;
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_Promotion_Coupon);
         }
         else
         {
@@ -299,12 +299,12 @@ public class ManagementPanel : MYGUI
     //인테리어 패널
     public void BuyControlMachine()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 100000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Interier)
         {
             interier.ControlMachine.SetActive(true);
             GameInformation.isBuyControlMachine = true;
-            GameInformation.AddOrMinusMoney(-100000);
-            GameInformation.Reputation += 10;
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_Interier);
+            GameInformation.Reputation += GameInformation.Interier_Reputation_Effect;
             UpdateUI();
         }
         else
@@ -315,12 +315,12 @@ public class ManagementPanel : MYGUI
 
     public void BuyPlant1()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 100000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Interier)
         {
             interier.Plant1.SetActive(true);
             GameInformation.isBuyPlant1 = true;
-            GameInformation.AddOrMinusMoney(-100000);
-            GameInformation.Reputation += 10;
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_Interier);
+            GameInformation.Reputation += GameInformation.Interier_Reputation_Effect;
             UpdateUI();
         }
         else
@@ -331,12 +331,12 @@ public class ManagementPanel : MYGUI
 
     public void BuyPlant2()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 100000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Interier)
         {
             interier.Plant2.SetActive(true);
             GameInformation.isBuyPlant2 = true;
-            GameInformation.AddOrMinusMoney(-100000);
-            GameInformation.Reputation += 10;
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_Interier);
+            GameInformation.Reputation += GameInformation.Interier_Reputation_Effect;
             UpdateUI();
         }
         else
@@ -347,12 +347,12 @@ public class ManagementPanel : MYGUI
 
     public void BuyPlant3()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 100000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Interier)
         {
             interier.Plant3.SetActive(true);
             GameInformation.isBuyPlant3 = true;
-            GameInformation.AddOrMinusMoney(-100000);
-            GameInformation.Reputation += 10;
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_Interier);
+            GameInformation.Reputation += GameInformation.Interier_Reputation_Effect;
             UpdateUI();
         }
         else

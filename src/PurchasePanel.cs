@@ -40,9 +40,9 @@ public class PurchasePanel : MYGUI
 
     public void Buy1NoodleProduct()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 1000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyNoodle > 0)
         {
-            GameInformation.AddOrMinusMoney(-1000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyNoodle);
             GameInformation.AmountOfNoodle++;
             BuyProductPanelUiUpdate();
         }
@@ -54,11 +54,11 @@ public class PurchasePanel : MYGUI
 
     public void Buy10NoodleProduct()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 10000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyNoodle * 10 > 0)
         {
             if (GameInformation.isExpandBuyManyProduct == true)
             {
-                GameInformation.AddOrMinusMoney(-1000 * 10);
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyNoodle * 10);
                 GameInformation.AmountOfNoodle += 10;
                 BuyProductPanelUiUpdate();
             }
@@ -75,9 +75,9 @@ public class PurchasePanel : MYGUI
 
     public void Buy1ColaProduct()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 500 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyCola > 0)
         {
-            GameInformation.AddOrMinusMoney(-500);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyCola);
             GameInformation.AmountOfCola++;
             BuyProductPanelUiUpdate();
 
@@ -90,11 +90,11 @@ public class PurchasePanel : MYGUI
 
     public void Buy10ColaProduct()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 5000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyCola * 10 > 0)
         {
             if (GameInformation.isExpandBuyManyProduct == true)
             {
-                GameInformation.AddOrMinusMoney(-500 * 10);
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyCola * 10);
                 GameInformation.AmountOfCola += 10;
                 BuyProductPanelUiUpdate();
             }
@@ -111,9 +111,9 @@ public class PurchasePanel : MYGUI
 
     public void Buy1fantaProduct()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 500 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyFanta > 0)
         {
-            GameInformation.AddOrMinusMoney(-500);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyFanta);
             GameInformation.AmountOfFanta++;
             BuyProductPanelUiUpdate();
         }
@@ -125,11 +125,11 @@ public class PurchasePanel : MYGUI
 
     public void Buy10fantaProduct()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 5000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyFanta * 10 > 0)
         {
             if (GameInformation.isExpandBuyManyProduct == true)
             {
-                GameInformation.AddOrMinusMoney(-500 * 10);
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyFanta * 10);
                 GameInformation.AmountOfFanta += 10;
                 BuyProductPanelUiUpdate();
             }
@@ -146,9 +146,9 @@ public class PurchasePanel : MYGUI
 
     public void Buy1SidaProduct()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 500 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuySida > 0)
         {
-            GameInformation.AddOrMinusMoney(-500);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuySida);
             GameInformation.AmountOfSida++;
             BuyProductPanelUiUpdate();
         }
@@ -160,11 +160,11 @@ public class PurchasePanel : MYGUI
 
     public void Buy10SidaProduct()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 5000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuySida * 10 > 0)
         {
             if (GameInformation.isExpandBuyManyProduct == true)
             {
-                GameInformation.AddOrMinusMoney(-500 * 10);
+                GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuySida * 10);
                 GameInformation.AmountOfSida += 10;
                 BuyProductPanelUiUpdate();
             }
@@ -181,9 +181,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer6()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(6);
             BuyComputerPanelUiUpdate();
         }
@@ -195,9 +195,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer7()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(7);
             BuyComputerPanelUiUpdate();
         }
@@ -209,9 +209,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer8()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(8);
             BuyComputerPanelUiUpdate();
         }
@@ -223,9 +223,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer9()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(9);
             BuyComputerPanelUiUpdate();
         }
@@ -237,9 +237,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer10()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(10);
             BuyComputerPanelUiUpdate();
         }
@@ -251,9 +251,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer11()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(11);
             BuyComputerPanelUiUpdate();
         }
@@ -265,9 +265,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer12()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(12);
             BuyComputerPanelUiUpdate();
         }
@@ -279,9 +279,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer13()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(13);
             BuyComputerPanelUiUpdate();
         }
@@ -293,9 +293,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer14()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(14);
             BuyComputerPanelUiUpdate();
         }
@@ -307,9 +307,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer15()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(15);
             BuyComputerPanelUiUpdate();
         }
@@ -321,9 +321,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer16()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(16);
             BuyComputerPanelUiUpdate();
         }
@@ -335,9 +335,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer17()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(17);
             BuyComputerPanelUiUpdate();
         }
@@ -349,9 +349,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer18()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(18);
             BuyComputerPanelUiUpdate();
         }
@@ -363,9 +363,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer19()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(19);
             BuyComputerPanelUiUpdate();
         }
@@ -377,9 +377,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyComputer20()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyComputer > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyComputer);
             computerManager.BuyComputer(20);
             BuyComputerPanelUiUpdate();
         }
@@ -444,9 +444,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyLolGame()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyGame > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyGame);
             GameInformation.isBuyGameLOL = true;
             GameHelper.AddGame(GAME.LOL);
 
@@ -460,9 +460,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyFIFAGame()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyGame > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyGame);
             GameInformation.isBuyGameFIFA = true;
             GameHelper.AddGame(GAME.FIFA);
 
@@ -476,9 +476,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyOverWatchGame()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyGame > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyGame);
             GameInformation.isBuyGameOverWich = true;
             GameHelper.AddGame(GAME.OVERWICH);
 
@@ -492,9 +492,9 @@ public class PurchasePanel : MYGUI
 
     public void BuyUniversalGame()
     {
-        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - 300000 > 0)
+        if (!GameInformation.isMoneyMinus && int.Parse(GameInformation.Money) - GameInformation.Cost_BuyGame > 0)
         {
-            GameInformation.AddOrMinusMoney(-300000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_BuyGame);
             GameInformation.isBuyGameUniversal = true;
             GameHelper.AddGame(GAME.UNIVERSAL);
 
