@@ -77,7 +77,7 @@ public class PartJob : Staff
                     }
                     else
                     {
-                        if (Vector3.Distance(transform.position,Locationgroup.AlbaWaiting[AlbaNum].transform.position) > 3f) // 원래 위치와 멀리 떨어져있으면
+                        if (Vector3.Distance(transform.position,Locationgroup.AlbaWaiting[AlbaNum].transform.position) > GameInformation.Object_Distance) // 원래 위치와 멀리 떨어져있으면
                         {
                             if (nvAgent.destination != Locationgroup.AlbaWaiting[AlbaNum].transform.position)
                             {
@@ -98,7 +98,7 @@ public class PartJob : Staff
                 case PartJobState.MOVING_COUNTER:
                     
                     // 계산대에 도착했으면?
-                    if (Vector3.Distance(transform.position, Locationgroup.CalculateMachine.transform.position) <  3f)
+                    if (Vector3.Distance(transform.position, Locationgroup.CalculateMachine.transform.position) < GameInformation.Object_Distance)
                     {
                         // 계산대가 사용가능하면
                         if (!GameInformation.isUsingCalculateMachine)
@@ -174,7 +174,7 @@ public class PartJob : Staff
                     break;
                 case PartJobState.MOVING_BEVERAGE:
                     // 음료 기계에 도착했으면?
-                    if (Vector3.Distance(transform.position, Locationgroup.BevarageMachine.transform.position) <  3f)
+                    if (Vector3.Distance(transform.position, Locationgroup.BevarageMachine.transform.position) < GameInformation.Object_Distance)
                     {
                         if (WaitingControl.BeverageWaitingList.Count==0)
                         {
@@ -257,7 +257,7 @@ public class PartJob : Staff
                     break;
                 case PartJobState.DELIVERY_BEVERAGE:
                     // 상대가 아직 손님일 때 + 도착했을 때
-                    if (TarGetGuest != null && Vector3.Distance(transform.position, TarGetGuest.MyComputer.transform.position) < 3f)
+                    if (TarGetGuest != null && Vector3.Distance(transform.position, TarGetGuest.MyComputer.transform.position) < GameInformation.Object_Distance)
                     {
                         nvAgent.Stop();
                         // 손님 컴퓨터 앞에서 적당히 회전하기
@@ -303,7 +303,7 @@ public class PartJob : Staff
                     break;
                 case PartJobState.MOVING_NOODLEMACHINE:
                     // 라면 기계에 도착했으면?
-                    if (Vector3.Distance(transform.position, Locationgroup.NoodleMachine.transform.position) <  3f)
+                    if (Vector3.Distance(transform.position, Locationgroup.NoodleMachine.transform.position) < GameInformation.Object_Distance)
                     {
                         if (WaitingControl.NoodleWaitingList.Count==0)
                         {
@@ -349,7 +349,7 @@ public class PartJob : Staff
                     break;
                 case PartJobState.DELIVERY_NOODLE:
                     // 상대가 아직 손님일 때 + 도착했을 때
-                    if (TarGetGuest != null && Vector3.Distance(transform.position, TarGetGuest.MyComputer.transform.position) < 3f)
+                    if (TarGetGuest != null && Vector3.Distance(transform.position, TarGetGuest.MyComputer.transform.position) < GameInformation.Object_Distance)
                     {
                         nvAgent.Stop();
                         // 손님 컴퓨터 앞에서 적당히 회전하기
@@ -478,14 +478,14 @@ public class PartJob : Staff
     {
         if (PerCostUpgradeStep == 1)
         {
-            PerCost = 3000;
+            PerCost = GameInformation.PartJob_FirstUpgarde_PerTimeCost;
         }else if (PerCostUpgradeStep == 2)
         {
-            PerCost = 2500;
+            PerCost = GameInformation.PartJob_SecondUpgarde_PerTimeCost;
         }
         else if (PerCostUpgradeStep >= 3)
         {
-            PerCost = 2000;
+            PerCost = GameInformation.PartJob_ThirdUpgarde_PerTimeCost;
         }
     }
 
@@ -499,15 +499,15 @@ public class PartJob : Staff
     {
         if (SpeedUpgradeStep == 1)
         {
-            nvAgent.speed = 4.8f;
+            nvAgent.speed = GameInformation.PartJob_FirstUpgrade_Speed;
         }
         else if(SpeedUpgradeStep == 2)
         {
-            nvAgent.speed = 5.2f;
+            nvAgent.speed = GameInformation.PartJob_SecondUpgrade_Speed;
         }
         else if (SpeedUpgradeStep >= 3)
         {
-            nvAgent.speed = 5.6f;
+            nvAgent.speed = GameInformation.PartJob_ThirdUpgrade_Speed;
         }
     }
 

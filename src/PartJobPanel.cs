@@ -34,20 +34,20 @@ public class PartJobPanel : MYGUI {
 
     public void UpgradePerCost()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 50000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Upgrade)
         {
-            GameInformation.AddOrMinusMoney(-50000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_Upgrade);
             if(partjob[PanelNum].PerCostUpgradeStep == 0)
             {
-                partjob[PanelNum].SetPerCost(3000);
+                partjob[PanelNum].SetPerCost(GameInformation.PartJob_FirstUpgarde_PerTimeCost);
             }
             else if(partjob[PanelNum].PerCostUpgradeStep == 1)
             {
-                partjob[PanelNum].SetPerCost(2500);
+                partjob[PanelNum].SetPerCost(GameInformation.PartJob_SecondUpgarde_PerTimeCost);
             }
             else if (partjob[PanelNum].PerCostUpgradeStep == 2)
             {
-                partjob[PanelNum].SetPerCost(2000);
+                partjob[PanelNum].SetPerCost(GameInformation.PartJob_ThirdUpgarde_PerTimeCost);
             }
             UpdateUi();
         }
@@ -59,20 +59,20 @@ public class PartJobPanel : MYGUI {
 
     public void UpgradeSpeed()
     {
-        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > 50000)
+        if (GameInformation.isMoneyMinus == false && int.Parse(GameInformation.Money) > GameInformation.Cost_Upgrade)
         {
-            GameInformation.AddOrMinusMoney(-50000);
+            GameInformation.AddOrMinusMoney(-GameInformation.Cost_Upgrade);
             if(partjob[PanelNum].SpeedUpgradeStep == 0)
             {
-                partjob[PanelNum].SetSpeed(4.8f);
+                partjob[PanelNum].SetSpeed(GameInformation.PartJob_FirstUpgrade_Speed);
             }
             else if (partjob[PanelNum].SpeedUpgradeStep == 1)
             {
-                partjob[PanelNum].SetSpeed(5.2f);
+                partjob[PanelNum].SetSpeed(GameInformation.PartJob_SecondUpgrade_Speed);
             }
             else if(partjob[PanelNum].SpeedUpgradeStep == 2)
             {
-                partjob[PanelNum].SetSpeed(5.6f);
+                partjob[PanelNum].SetSpeed(GameInformation.PartJob_ThirdUpgrade_Speed);
             }
             UpdateUi();
         }
@@ -187,21 +187,21 @@ public class PartJobPanel : MYGUI {
 
         if (partjob[PanelNum].PerCostUpgradeStep == 0)
         {
-            UpgradeState_PerCost_Text.text = "3시간 당 : " + 4000 + "원";
+            UpgradeState_PerCost_Text.text = "3시간 당 : " + GameInformation.PartJob_Start_PerTimeCost + "원";
         }
         else if (partjob[PanelNum].PerCostUpgradeStep == 1)
         {
-            UpgradeState_PerCost_Text.text = "3시간 당 : " + 3000 + "원";
+            UpgradeState_PerCost_Text.text = "3시간 당 : " + GameInformation.PartJob_FirstUpgarde_PerTimeCost + "원";
         }
         else if (partjob[PanelNum].PerCostUpgradeStep == 2)
         {
-            UpgradeState_PerCost_Text.text = "3시간 당 : " + 2500 + "원";
+            UpgradeState_PerCost_Text.text = "3시간 당 : " + GameInformation.PartJob_SecondUpgarde_PerTimeCost + "원";
         }
         else if (partjob[PanelNum].PerCostUpgradeStep == 3)
         {
             PerCostUpgrade_Btn.gameObject.SetActive(false);
             MaxUpgrade_PerCost_Text.gameObject.SetActive(true);
-            UpgradeState_PerCost_Text.text = "3시간 당 :  " + 2000 + "원";
+            UpgradeState_PerCost_Text.text = "3시간 당 :  " + GameInformation.PartJob_ThirdUpgarde_PerTimeCost + "원";
         }
 
 
