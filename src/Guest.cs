@@ -221,7 +221,7 @@ public class Guest : People {
 					break;
 				case GuestState.GOING_COMPUTER:     // 컴퓨터에 갈 시 방향 잡히는 것 연출
 					if(MyComputer != null) {
-						if(Vector3.Distance(transform.position, MyComputer.transform.position) < 3.0f) {
+						if(Vector3.Distance(transform.position, MyComputer.transform.position) < GameInformation.Object_Distance) {
 							MyComputer.GameScreenOn();
 							nvAgent.Stop();
 
@@ -285,7 +285,7 @@ public class Guest : People {
 				case GuestState.EAT_BEVERAGE:       // 목표 세팅된 음식에 따라 애니메이션 설정, 음료수 또는 라면을 먹고 얼마의 돈을 계산할 지 설정
 					PlayAni("EatWater");
 					Guest_State = GuestState.GAME;
-					GameInformation.AddOrMinusMoney(2000);
+					GameInformation.AddOrMinusMoney(GameInformation.Sale_BevarageCost);
 					if(Random.value < 0.3f) {
 						opinion.AddGuestOpinion("손님 : 음료수가 정말 맛있어요!", 1);
 					}
@@ -295,7 +295,7 @@ public class Guest : People {
 				case GuestState.EAT_NOODLE:
 					PlayAni("EatNoodle");
 					Guest_State = GuestState.GAME;
-					GameInformation.AddOrMinusMoney(3500);
+					GameInformation.AddOrMinusMoney(GameInformation.Sale_NoodleCost);
 					if(Random.value < 0.3f) {
 						opinion.AddGuestOpinion("손님 : 라면이 정말 맛있어요!", 1);
 					}
@@ -303,7 +303,7 @@ public class Guest : People {
 					AudioControl.Play_EatAudio();
 					break;
 				case GuestState.GOING_CALCULATE:        // 정산하러 갈 때 이동 연출
-					if(Vector3.Distance(transform.position, WaitLine.transform.position) < 3.0f) {
+					if(Vector3.Distance(transform.position, WaitLine.transform.position) < GameInformation.Object_Distance) {
 						PlayAni("Waiting");
 						nvAgent.Stop();
 						transform.position = new Vector3(WaitLine.transform.position.x, WaitLine.transform.position.y, WaitLine.transform.position.z);
@@ -344,7 +344,7 @@ public class Guest : People {
 					break;
 				case GuestState.GOING_DOOR:     // 가게 떠나는 연출
 					if(WaitLine != null) {
-						GameInformation.AddOrMinusMoney(PlayTime * 1500);
+						GameInformation.AddOrMinusMoney(PlayTime * GameInformation.PerHour_GameCost);
 						WaitLine.SetNotUsing();
 					}
 					Ani.Play("Move");
@@ -354,7 +354,7 @@ public class Guest : People {
 					Guest_State = GuestState.DELETE;
 					break;
 				case GuestState.DELETE:
-					if(Vector3.Distance(transform.position, Locationgroup.Door.transform.position) < 3.0f) {
+					if(Vector3.Distance(transform.position, Locationgroup.Door.transform.position) < GameInformation.Object_Distance) {
 						Destroy(this.gameObject);
 					}
 					break;

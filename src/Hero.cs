@@ -111,7 +111,7 @@ public class Hero : Staff
             {
                 case HeroState.IDLE:
                     // 현재 가만히 있는 상태이면
-                    if (Vector3.Distance(transform.position,Locationgroup.HeroWaiting.transform.position) > 3f) // 원래 위치와 멀리 떨어져있으면
+                    if (Vector3.Distance(transform.position,Locationgroup.HeroWaiting.transform.position) > GameInformation.Object_Distance) // 원래 위치와 멀리 떨어져있으면
                     {
                         if (nvAgent.destination != Locationgroup.HeroWaiting.transform.position)
                         {
@@ -160,7 +160,7 @@ public class Hero : Staff
                         Hero_State=HeroState.IDLE;
                     }
                     // 계산대에 도착했으면?
-                    else if (Vector3.Distance(transform.position, Locationgroup.CalculateMachine.transform.position) < 3f)
+                    else if (Vector3.Distance(transform.position, Locationgroup.CalculateMachine.transform.position) < GameInformation.Object_Distance)
                     {
                         // 계산대가 사용가능하면
                         if (!GameInformation.isUsingCalculateMachine)
@@ -233,7 +233,7 @@ public class Hero : Staff
                         Hero_State=HeroState.IDLE;
                     }
                     // 음료기계에 도착했으면?
-                    else if (Vector3.Distance(transform.position, Locationgroup.BevarageMachine.transform.position) <  3f)
+                    else if (Vector3.Distance(transform.position, Locationgroup.BevarageMachine.transform.position) < GameInformation.Object_Distance)
                     {
                         // 기다리는 사람의 리스트가 0이라면 대기 배치 
                         if (WaitingControl.BeverageWaitingList.Count==0)
@@ -317,7 +317,7 @@ public class Hero : Staff
                     break;
                 case HeroState.DELIVERY_BEVERAGE:
                     // 상대가 아직 손님일 때 + 도착했을 때
-                    if (TarGetGuest != null && Vector3.Distance(transform.position, TarGetGuest.MyComputer.transform.position) < 3f)
+                    if (TarGetGuest != null && Vector3.Distance(transform.position, TarGetGuest.MyComputer.transform.position) < GameInformation.Object_Distance)
                     {
                         nvAgent.Stop();
                         // 손님 컴퓨터 앞에서 적당히 회전하기
@@ -379,7 +379,7 @@ public class Hero : Staff
                         nvAgent.Resume();
                     }
                     // 라면기계에 도착했으면?
-                    else if (Vector3.Distance(transform.position, Locationgroup.NoodleMachine.transform.position) <  3f)
+                    else if (Vector3.Distance(transform.position, Locationgroup.NoodleMachine.transform.position) < GameInformation.Object_Distance)
                     {
                         // 기다리는 사람의 리스트가 0이라면 대기 배치 
                         if (WaitingControl.NoodleWaitingList.Count==0)
@@ -426,7 +426,7 @@ public class Hero : Staff
                     break;
                 case HeroState.DELIVERY_NOODLE:
                     // 상대가 아직 손님일 때 + 도착했을 때
-                    if (TarGetGuest != null && Vector3.Distance(transform.position, TarGetGuest.MyComputer.transform.position) < 3f)
+                    if (TarGetGuest != null && Vector3.Distance(transform.position, TarGetGuest.MyComputer.transform.position) < GameInformation.Object_Distance)
                     {
                         if (Random.value < 0.2f)
                         {
