@@ -7,6 +7,6 @@ public class MYGUI : MonoBehaviour
 
     public void CancelPanel()
     {
-        WholePanel.gameObject.SetActive(false);
+        WholePanel.SetActive(false);
     }
 }

@@ -90,7 +90,7 @@ public class MainGuiUpdate : MonoBehaviour
             }
             // charNum is indexed up to 8, so Money must have at least nine digit characters.
             // Otherwise this throws.
-            char[] charNum = GameInformation.Money.ToString().ToCharArray();
+            char[] charNum = GameInformation.Money.ToCharArray();
             for (int i = 0; i < intNumGroup.Length; i++)
             {
                 if (!intNumGroup[i].Equals(int.Parse(charNum[i].ToString())))

@@ -21,7 +21,7 @@ public class Opinion : MYGUI
 
     public void AddGuestOpinion(string _opinion, int _Result_Reputation = 0)
     {
-        if(WholePanel.gameObject.activeSelf == false)
+        if(WholePanel.activeSelf == false)
         {
             MarkImage.gameObject.SetActive(true);
         }
