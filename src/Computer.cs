@@ -57,36 +57,34 @@ public class Computer : Product
     {
         if (OrderQuantity < _OrderQuantityMax)
         {
+            if (WantProduct == SaleProduct.NONE)
             {
-                if (WantProduct == SaleProduct.NONE)
-                {
-                    OrderQuantity++;
-                    int randomProductNum = Random.Range(0, 4);
+                OrderQuantity++;
+                int randomProductNum = Random.Range(0, 4);
 
-                    if (randomProductNum == 0)
-                    {
-                        Cola_Mark.SetActive(true);
-                        WantProduct = SaleProduct.COLA;
-                        return SaleProduct.COLA;
-                    }
-                    else if (randomProductNum == 1)
-                    {
-                        Fanta_Mark.SetActive(true);
-                        WantProduct = SaleProduct.FANTA;
-                        return SaleProduct.FANTA;
-                    }
-                    else if (randomProductNum == 2)
-                    {
-                        Noodle_Mark.SetActive(true);
-                        WantProduct = SaleProduct.NOODLE;
-                        return SaleProduct.NOODLE;
-                    }
-                    else if (randomProductNum == 3)
-                    {
-                        Sida_Mark.SetActive(true);
-                        WantProduct = SaleProduct.SIDA;
-                        return SaleProduct.SIDA;
-                    }
+                if (randomProductNum == 0)
+                {
+                    Cola_Mark.SetActive(true);
+                    WantProduct = SaleProduct.COLA;
+                    return SaleProduct.COLA;
+                }
+                else if (randomProductNum == 1)
+                {
+                    Fanta_Mark.SetActive(true);
+                    WantProduct = SaleProduct.FANTA;
+                    return SaleProduct.FANTA;
+                }
+                else if (randomProductNum == 2)
+                {
+                    Noodle_Mark.SetActive(true);
+                    WantProduct = SaleProduct.NOODLE;
+                    return SaleProduct.NOODLE;
+                }
+                else if (randomProductNum == 3)
+                {
+                    Sida_Mark.SetActive(true);
+                    WantProduct = SaleProduct.SIDA;
+                    return SaleProduct.SIDA;
                 }
             }
         }
