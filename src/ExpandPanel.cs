@@ -136,13 +136,13 @@ public class ExpandPanel : MYGUI
         }
     }
     /// <summary>
-    /// PanelNum wraps within 0..MaxPanelNum-1. The literals 2 and 1 here assume MaxPanelNum is 2.
+    /// PanelNum wraps within 0..MaxPanelNum-1. The literal 1 here assumes MaxPanelNum is 2.
     /// For example, right from 1 gives 0 and left from 0 gives 1.
     /// </summary>
     public void MoveExpandRightPanel()
     {
         PanelNum++;
-        if(PanelNum == 2)
+        if(PanelNum == MaxPanelNum)
         {
             PanelNum = 0;
         }
